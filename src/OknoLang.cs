@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class OknoLang : MonoBehaviour {
+
+	public UIToggle[] Btny;
+
+	private void Start () {
+		// Only the toggle whose index equals JakiJezyk is on. An out-of-range value leaves all
+		// off.
+		for (int i = 0; i < Btny.Length; i++) {
+			if (DataCR.instance.JakiJezyk == i) {
+				Btny[ i ].value = true;
+			}
+			else {
+				Btny[ i ].value = false;
+			}
+		}
+	}
+}
