@@ -1,0 +1,6 @@
+// Stand-in for NGUI's UIRect: the base of the widgets, nothing more.
+using UnityEngine;
+
+public class UIRect : MonoBehaviour
+{
+}

@@ -1,0 +1,4 @@
+// Stand-in for NGUI's UISprite: a sprite widget, state only.
+public class UISprite : UIBasicSprite
+{
+}

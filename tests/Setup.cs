@@ -1,0 +1,32 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from a reset engine and its own save folder.</summary>
+public abstract class EngineTest : IDisposable
+{
+    protected readonly string DataDir;
+
+    protected EngineTest()
+    {
+        DataDir = Path.Combine(Path.GetTempPath(), "program-test-" + Guid.NewGuid().ToString("N"));
+        Environment.SetEnvironmentVariable("PROGRAM_DATA", DataDir);
+        EngineLoop.Reset();
+    }
+
+    public void Dispose()
+    {
+        EngineLoop.Reset();
+        if (Directory.Exists(DataDir)) Directory.Delete(DataDir, true);
+    }
+
+    /// <summary>Builds objects as a scene does, so that they wake once their values are set.</summary>
+    protected static void Scene(Action build)
+    {
+        EngineLoop.RegisterScene("test", build);
+        EngineLoop.LoadScene("test");
+    }
+}
