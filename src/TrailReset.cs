@@ -1,6 +1,5 @@
 using UnityEngine;
 using PigeonCoopToolkit.Effects.Trails;
-using MyTweenSpace;
 
 public class TrailReset : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyTweenSpace;
 
 
 public class TrigerBombaFiz : MonoBehaviour
