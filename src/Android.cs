@@ -304,11 +304,10 @@ public class Android : MonoBehaviour {
 			else if(purchases[a].productId == "mega_coin_pack")
 			{
 				DataCR.instance.TotalCoin +=80000;
+				DataCR.instance.SaveZmienne();
 
 				if(PlayGameServices.isSignedIn())
 				{DataCR.instance.SendDataToCloud();}
-
-				DataCR.instance.SaveZmienne();
 
 				EtceteraAndroid.showToast(ObiektyManager.instance.Teksty[139], true);
 				GoogleIAB.consumeProduct("mega_coin_pack");

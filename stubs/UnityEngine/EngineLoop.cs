@@ -674,6 +674,9 @@ namespace UnityEngine
         /// <summary>Destroys everything, assets included, and clears all state between runs and tests.</summary>
         public static void Reset()
         {
+            suppress = 0;
+            foreach (GameObject go in objects.ToArray())
+                if (!go.destroyed && !go.isAsset && ReferenceEquals(go.m_Transform.m_Parent, null)) DestroyNow(go);
             foreach (GameObject go in objects)
             {
                 go.destroyed = true;
