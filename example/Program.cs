@@ -39,6 +39,8 @@ public static class Launcher
             case "quit": return false;
             case "wait": EngineLoop.Run(float.Parse(w[1], CultureInfo.InvariantCulture)); break;
             case "show": Show(); break;
+            case "touch": EasyTouch.RaiseTouchStart(); EngineLoop.Frame(); break;
+            case "release": EasyTouch.RaiseTouchUp(); EngineLoop.Frame(); break;
             case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); EngineLoop.Frame(); break;
             case "click": Send(w[1], "OnClick", null); break;
             case "send": Send(w[1], w[2], w.Length > 3 ? w[3] : null); break;

@@ -15,7 +15,9 @@ namespace UnityEngine
         static readonly List<Coroutine> routines = new List<Coroutine>();
         static readonly List<KeyValuePair<Object, float>> pendingDestroy = new List<KeyValuePair<Object, float>>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-        static readonly HashSet<string> loadedScenes = new HashSet<string>();
+        // Loaded scenes in load order: a name, or name#n for a further copy of a scene already loaded.
+        static readonly List<string> loadedScenes = new List<string>();
+        static int sceneCopies;
         static readonly List<KeyValuePair<string, AsyncOperation>> pendingLoads = new List<KeyValuePair<string, AsyncOperation>>();
         static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
         static readonly Dictionary<string, KeyValuePair<float, AnimationEvent[]>> clips = new Dictionary<string, KeyValuePair<float, AnimationEvent[]>>();
@@ -487,12 +489,13 @@ namespace UnityEngine
                 Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been registered.");
                 return;
             }
+            string key = loadedScenes.Contains(name) ? name + "#" + (++sceneCopies) : name;
             suppress++;
             string was = buildingScene;
-            buildingScene = name;
+            buildingScene = key;
             try { build(); }
             finally { buildingScene = was; suppress--; }
-            loadedScenes.Add(name);
+            loadedScenes.Add(key);
             Flush();
         }
 
@@ -503,11 +506,14 @@ namespace UnityEngine
             return op;
         }
 
+        /// <summary>Unloads the first loaded copy of the named scene, as Unity does when a name is loaded twice.</summary>
         internal static bool UnloadScene(string name)
         {
-            if (!loadedScenes.Remove(name)) return false;
+            string key = loadedScenes.Find(k => k == name || k.StartsWith(name + "#", StringComparison.Ordinal));
+            if (key == null) return false;
+            loadedScenes.Remove(key);
             foreach (GameObject go in objects.ToArray())
-                if (!go.destroyed && !go.isAsset && go.scene == name && ReferenceEquals(go.m_Transform.m_Parent, null)) DestroyNow(go);
+                if (!go.destroyed && !go.isAsset && go.scene == key && ReferenceEquals(go.m_Transform.m_Parent, null)) DestroyNow(go);
             return true;
         }
 
@@ -540,7 +546,7 @@ namespace UnityEngine
             }
         }
 
-        public static bool IsSceneLoaded(string name) { return loadedScenes.Contains(name); }
+        public static bool IsSceneLoaded(string name) { return loadedScenes.Exists(k => k == name || k.StartsWith(name + "#", StringComparison.Ordinal)); }
 
         public static void RegisterResource(string path, Object asset) { resources[path] = asset; }
 
@@ -689,6 +695,7 @@ namespace UnityEngine
             pendingDestroy.Clear();
             scenes.Clear();
             loadedScenes.Clear();
+            sceneCopies = 0;
             pendingLoads.Clear();
             resources.Clear();
             clips.Clear();
