@@ -23,6 +23,10 @@ public static partial class Scenes
         RegisterPlayer();
         RegisterChunks();
         RegisterUiPrefabs();
+        RegisterGameplay();
+        RegisterEnemies();
+        RegisterShop();
+        RegisterServices();
     }
 
     static void BuildScene0()
@@ -80,6 +84,17 @@ public static partial class Scenes
 
         BuildWorld();
         BuildUi();
+        BuildGameplay();
+        BuildEnemies();
+        BuildShop();
+        BuildServices();
+    }
+
+    /// <summary>What a chunk scene holds beyond its ground, by the chunk's name.</summary>
+    static void FillChunk(Teren t, string name)
+    {
+        FillChunkGameplay(t, name);
+        FillChunkEnemies(t, name);
     }
 
     // ---- helpers ----

@@ -173,6 +173,7 @@ public static partial class Scenes
         t.Srodek = Point("Srodek", t.transform, ChunkLength / 2);
         t.Plan0 = Make("Plan0", t.transform).transform;
         t.KoniecPlanu0 = Point("KoniecPlanu0", t.Plan0, ChunkLength);
+        FillChunk(t, name);
         return t;
     }
 

@@ -23,6 +23,15 @@ public abstract class EngineTest : IDisposable
         if (Directory.Exists(DataDir)) Directory.Delete(DataDir, true);
     }
 
+    /// <summary>Starts the game as the start program does: scene 0 built, one frame run.</summary>
+    protected static void Boot() { Launcher.Boot(); }
+
+    /// <summary>Runs the start's commands, one a line.</summary>
+    protected static void Do(params string[] commands)
+    {
+        foreach (string c in commands) Launcher.Execute(c);
+    }
+
     /// <summary>Builds objects as a scene does, so that they wake once their values are set.</summary>
     protected static void Scene(Action build)
     {
