@@ -61,4 +61,74 @@ public class GameClassesTests : EngineTest
         label.gameObject.SetActive(true);
         Assert.Equal("changed", label.text);
     }
+
+    static int Count(string name)
+    {
+        int n = 0;
+        foreach (Transform t in EngineLoop.Live<Transform>()) if (t.name == name) n++;
+        return n;
+    }
+
+    [Fact]
+    public void LifeDropHurtsAboveZeroAndEndsTheRunOnceAtZero()
+    {
+        Boot();
+        DataCR.instance.Tutorial = true;
+        Do("click btnStart", "wait 1.5");
+        PlayerManager.instance.Life -= 1;
+        Do("wait 0.1");
+        Assert.False(Kulka.instance.Zabity);
+        Assert.Contains(AudioManager.instance.Audio1, a => a.GetComponent<AudioSource>().clip?.name == "HurtArgh");
+        PlayerManager.instance.Life = 0;
+        Do("wait 0.5");
+        Assert.True(Kulka.instance.Zabity);
+        int buttons = Count("ReviveBtn(Clone)") + Count("ReviveBtnForAds(Clone)");
+        Assert.True(buttons > 0);
+        PlayerManager.instance.Life -= 1;
+        Do("wait 0.5");
+        Assert.Equal(buttons, Count("ReviveBtn(Clone)") + Count("ReviveBtnForAds(Clone)"));
+    }
+
+    [Fact]
+    public void PageSevenStartsARunAndPageSixStartsTheEndCount()
+    {
+        Boot();
+        DataCR.instance.Tutorial = true;
+        Do("send IntManager Podstrona 7", "wait 0.5");
+        Assert.True(Master.instance.GameOn);
+        Assert.NotNull(Kulka.instance);
+        Assert.True(Scenes.IntManager.ButtonPauza.gameObject.activeSelf);
+        int ends = DataCR.instance.IleRazyEnd;
+        Do("send IntManager Podstrona 6", "wait 0.5");
+        Assert.Equal(ends + 1, DataCR.instance.IleRazyEnd);
+        Assert.False(Scenes.IntManager.ButtonPauza.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TabliceInfoSetsTheBannerTextsBeforeItShows()
+    {
+        Boot();
+        Master.instance.TabliceSkr.StworzTablice("Boss", "fight", true);
+        Pasek pasek = Master.instance.TabliceSkr.PasekSkr;
+        Assert.True(pasek.gameObject.activeSelf);
+        Assert.Equal("Boss", pasek.Text1.text);
+        Assert.Equal("fight", pasek.Text2.text);
+    }
+
+    [Fact]
+    public void ZbieraczMonetMakesAMagnetForTenSecondsOnly()
+    {
+        Boot();
+        DataCR.instance.Tutorial = true;
+        Do("click btnStart", "wait 1");
+        CircleCollider2D kolo = ZbieraczMonet.instance.GetComponent<CircleCollider2D>();
+        float radius = kolo.radius;
+        ZbieraczMonet.instance.Powieksz(150, 10);
+        Do("wait 9.8");
+        Assert.True(Master.instance.MamMagnez);
+        Assert.Equal(150f, kolo.radius);
+        Do("wait 0.4");
+        Assert.False(Master.instance.MamMagnez);
+        Assert.Equal(radius, kolo.radius);
+    }
 }
