@@ -114,7 +114,8 @@ public static partial class Scenes
         k.PartikleGround = Part("PartikleGround", p, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
         k.PartEmiter = Part("PartEmiter", p, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
         // The dragon trigger (layer 11) and the coin collector (layer 26).
-        GameObject triger = Part("TrigerDragon", p, typeof(TrigerDragon), typeof(CircleCollider2D));
+        // Under Srodek: a rope (Lina) looks two parents up from any layer-11 trigger for a saddle.
+        GameObject triger = Part("TrigerDragon", k.Srodek.gameObject, typeof(TrigerDragon), typeof(CircleCollider2D));
         triger.layer = 11;
         triger.GetComponent<CircleCollider2D>().isTrigger = true;
         triger.GetComponent<CircleCollider2D>().radius = PlayerRadius * 1.5f;
@@ -128,6 +129,7 @@ public static partial class Scenes
         twarz.GetComponent<Twarz>().UstaZestaw = new[] { Part("Usta0", twarz), Part("Usta1", twarz) };
         twarz.GetComponent<Twarz>().OczyZestaw = new[] { Part("Oczy0", twarz), Part("Oczy1", twarz) };
         k.MinySkr = twarz.GetComponent<Miny>();
+        PlayerForEnemies(p);
         playerPrefab = p;
     }
 

@@ -194,6 +194,7 @@ public void LoadZmienne()
 				PlayerData data = new PlayerData ();
 				data = bf.Deserialize (file) as PlayerData;
 				file.Close (); // data containes everything that we need to now
+				PlayerDataHolder = data;
 				LevelExp = data.LevelExp;
 				TotalCoin = data.TotalCoin;
 				CoinsRecord = data.CoinsRecord;

@@ -439,11 +439,11 @@ public class ItemStore : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Hides the shared widgets after a buy or equip, before the product list is refreshed.
+	/// Sets the card up again after a buy or equip (next price, markers), then refreshes the product list.
 	/// </summary>
 	void ResetPoZakupie(){
 		WylaczWszystko();
-		Start_SingleUseItem();
+		StartSetup();
 	    PlayerManager.instance.OdswiezDostepneProdukty();
 	}
 

@@ -124,10 +124,11 @@ public class GameClassesTests : EngineTest
         CircleCollider2D kolo = ZbieraczMonet.instance.GetComponent<CircleCollider2D>();
         float radius = kolo.radius;
         ZbieraczMonet.instance.Powieksz(150, 10);
-        Do("wait 9.8");
+        float start = Time.time;
+        while (Time.time < start + 9.9f) EngineLoop.Frame();
         Assert.True(Master.instance.MamMagnez);
         Assert.Equal(150f, kolo.radius);
-        Do("wait 0.4");
+        while (Time.time < start + 10.1f) EngineLoop.Frame();
         Assert.False(Master.instance.MamMagnez);
         Assert.Equal(radius, kolo.radius);
     }

@@ -33,10 +33,13 @@ namespace UnityEngine
             set { m_Material = value; }
         }
 
+        // The materials after the first (a renderer may have several, e.g. a fill and an edge).
+        internal Material[] m_MoreMaterials = new Material[0];
+
         public Material[] materials
         {
-            get { return new[] { material }; }
-            set { m_Material = value.Length > 0 ? value[0] : null; }
+            get { Material[] all = new Material[1 + m_MoreMaterials.Length]; all[0] = material; m_MoreMaterials.CopyTo(all, 1); return all; }
+            set { m_Material = value.Length > 0 ? value[0] : null; m_MoreMaterials = value.Length > 1 ? value[1..] : new Material[0]; }
         }
     }
 

@@ -202,7 +202,7 @@ namespace UnityEngine
             }
             suppress++;
             bool wasAssets = makingAssets;
-            makingAssets = false;
+            // Inside MakeAsset the copy is an asset too: a prefab variant made from another prefab.
             Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             GameObject clone;
             try
@@ -614,6 +614,8 @@ namespace UnityEngine
         public static void Frame()
         {
             ProcessSceneLoads();
+            // As Unity's delayed start-up (EarlyUpdate): every new script starts before this frame's fixed steps.
+            foreach (MonoBehaviour mb in LiveBehaviours()) StartIfNeeded(mb);
             float dt = Time.realFrame * Time.timeScale;
             fixedAccumulator += dt;
             int steps = 0;
@@ -634,6 +636,10 @@ namespace UnityEngine
             FireAnimationEvents();
             foreach (MonoBehaviour mb in LiveBehaviours()) if (Runs(mb) && mb.started) Call(mb, "LateUpdate", null);
             UpdateVisibility();
+            // Unity starts a script on the frame it is enabled: one enabled during this frame's
+            // Update, coroutines or LateUpdate starts before the frame ends (a WaitForEndOfFrame it
+            // began in OnEnable sees its Start done).
+            foreach (MonoBehaviour mb in LiveBehaviours()) StartIfNeeded(mb);
             RunRoutines(3);
             ProcessDestroys();
             Input.EndFrame();

@@ -7,6 +7,10 @@ namespace UnityEngine
 {
     public enum ForceMode2D { Force, Impulse }
 
+    /// <summary>The Inspector's "Constraints" of a Rigidbody2D: axes the simulation does not move it along.</summary>
+    [Flags]
+    public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezeRotation = 4, FreezePosition = 3, FreezeAll = 7 }
+
     public class Rigidbody2D : Component
     {
         [NonSerialized] Vector2 m_Velocity;
@@ -15,6 +19,7 @@ namespace UnityEngine
         [SerializeField] float m_Mass = 1f;
         [SerializeField] bool m_IsKinematic;
         [SerializeField] bool m_FixedAngle;
+        [SerializeField] RigidbodyConstraints2D m_Constraints;
 
         public Vector2 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
 
@@ -25,6 +30,7 @@ namespace UnityEngine
         public float mass { get { return m_Mass; } set { m_Mass = Mathf.Max(0.0001f, value); } }
         public bool isKinematic { get { return m_IsKinematic; } set { m_IsKinematic = value; } }
         public bool fixedAngle { get { return m_FixedAngle; } set { m_FixedAngle = value; } }
+        public RigidbodyConstraints2D constraints { get { return m_Constraints; } set { m_Constraints = value; } }
 
         public Vector2 position
         {
@@ -61,6 +67,10 @@ namespace UnityEngine
         {
             if (m_IsKinematic) return;
             m_Velocity = m_Velocity + Physics2D.gravity * (m_GravityScale * dt);
+            // A frozen axis keeps its position: the solver takes the velocity along it away.
+            if ((m_Constraints & RigidbodyConstraints2D.FreezePositionX) != 0) m_Velocity.x = 0f;
+            if ((m_Constraints & RigidbodyConstraints2D.FreezePositionY) != 0) m_Velocity.y = 0f;
+            if ((m_Constraints & RigidbodyConstraints2D.FreezeRotation) != 0) m_AngularVelocity = 0f;
             if (m_Velocity.x != 0f || m_Velocity.y != 0f)
             {
                 Transform t = transform;
