@@ -25,10 +25,17 @@ public static partial class Scenes
     {
         ObiektyManager om = Make("ObiektyManager", null, typeof(ObiektyManager)).GetComponent<ObiektyManager>();
         // Art only: blank placeholders.
-        foreach (string name in new[] { "PartDSmal", "PartiklePExplo", "PartiklePExplo2", "PartDrewno_", "PartStone_", "PartOwca_", "PartDym",
-            "Partikle_puff", "PExploLiscie", "ExploSpalony", "BombaNuke", "KrewSprite", "KrewBigSprite", "CoinLataO", "Bonusss", "Bonus_1",
+        foreach (string name in new[] { "BombaNuke", "KrewSprite", "KrewBigSprite", "CoinLataO", "Bonusss", "Bonus_1",
             "Meteor", "PociskPref", "RycerzDeth", "Wykrzyknik" })
             Set(om, name, Prefab(name).transform);
+        // Particle bursts go back to pool P after 5 s (Partikle_Sp).
+        foreach (string name in new[] { "PartDSmal", "PartiklePExplo", "PartiklePExplo2", "PartDrewno_", "PartStone_", "PartOwca_", "PartDym",
+            "Partikle_puff", "PExploLiscie", "ExploSpalony" })
+        {
+            GameObject burst = Prefab(name, typeof(ParticleSystem), typeof(Partikle_Sp));
+            burst.GetComponent<Partikle_Sp>().Partikle = burst.GetComponent<ParticleSystem>();
+            Set(om, name, burst.transform);
+        }
         // Spawned copies that the code reads: flying debris gets a velocity, the blot its size.
         om.ChoinkaP = Prefab("ChoinkaP", typeof(Rigidbody2D)).transform;
         om.CzDomek = Prefab("CzDomek", typeof(Rigidbody2D)).transform;
