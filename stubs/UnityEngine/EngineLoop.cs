@@ -632,6 +632,8 @@ namespace UnityEngine
             Time.time += dt;
             Time.unscaledTime += Time.realFrame;
             foreach (MonoBehaviour mb in LiveBehaviours()) { StartIfNeeded(mb); if (Runs(mb)) Call(mb, "Update", null); }
+            if (Time.frameCount == 0)
+                foreach (MonoBehaviour mb in LiveBehaviours()) if (Runs(mb)) Call(mb, "OnApplicationFocus", true);
             RunRoutines(0);
             FireAnimationEvents();
             foreach (MonoBehaviour mb in LiveBehaviours()) if (Runs(mb) && mb.started) Call(mb, "LateUpdate", null);
