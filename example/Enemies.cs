@@ -75,15 +75,11 @@ public static partial class Scenes
     {
         // A thrown spear or arrow: Wlucznia (layer 11 costs Life, ground despawns it), stuck copies.
         GameObject stuck = Prefab("WluczniaWbita", typeof(Zabij));
-        stuck.GetComponent<Zabij>().NamePool = "P";
-        stuck.GetComponent<Zabij>().TimeDoZabiciaMin = 1f;
-        stuck.GetComponent<Zabij>().TimeDoZabiciaMax = 2f;
+        ZabijPo(stuck, 1f, 2f);
         // An axe that lands stays in the ground as a blade: it hurts the dragon once and breaks.
         GameObject mina = Prefab("TopurMina", typeof(Zabij), typeof(Killer), typeof(CircleCollider2D));
         mina.layer = ShotLayer;
-        mina.GetComponent<Zabij>().NamePool = "P";
-        mina.GetComponent<Zabij>().TimeDoZabiciaMin = 4f;
-        mina.GetComponent<Zabij>().TimeDoZabiciaMax = 6f;
+        ZabijPo(mina, 4f, 6f);
         mina.GetComponent<Killer>().Topor = true;
         mina.GetComponent<CircleCollider2D>().isTrigger = true;
         mina.GetComponent<CircleCollider2D>().radius = 6f;
@@ -103,9 +99,7 @@ public static partial class Scenes
         kuka.GetComponent<Killer>().MalaLawa = true;
         kuka.GetComponent<CircleCollider2D>().isTrigger = true;
         kuka.GetComponent<CircleCollider2D>().radius = 8f;
-        kuka.GetComponent<Zabij>().NamePool = "P";
-        kuka.GetComponent<Zabij>().TimeDoZabiciaMin = 3f;
-        kuka.GetComponent<Zabij>().TimeDoZabiciaMax = 5f;
+        ZabijPo(kuka, 3f, 5f);
     }
 
     static void Shot(string path, Transform stuck, Action<Wlucznia> configure)
@@ -130,9 +124,7 @@ public static partial class Scenes
         GameObject d = Resource(path, typeof(Rigidbody2D), typeof(Zabij));
         d.layer = CorpseLayer;
         d.GetComponent<Rigidbody2D>().gravityScale = ShotGravity;
-        d.GetComponent<Zabij>().NamePool = "P";
-        d.GetComponent<Zabij>().TimeDoZabiciaMin = 1.5f;
-        d.GetComponent<Zabij>().TimeDoZabiciaMax = 2.5f;
+        ZabijPo(d, 1.5f, 2.5f);
         return d;
     }
 
@@ -490,9 +482,7 @@ public static partial class Scenes
         ball.GetComponent<Rigidbody2D>().gravityScale = 2f;
         ball.GetComponent<CircleCollider2D>().isTrigger = true;
         ball.GetComponent<CircleCollider2D>().radius = 6f;
-        ball.GetComponent<Zabij>().NamePool = "P";
-        ball.GetComponent<Zabij>().TimeDoZabiciaMin = 3f;
-        ball.GetComponent<Zabij>().TimeDoZabiciaMax = 3f;
+        ZabijPo(ball, 3f, 3f);
         ball.GetComponent<Killer>().Topor = true;
     }
 
@@ -627,13 +617,6 @@ public static partial class Scenes
             Homing(t, 790);
             if (set == 2) LavaBall(t);
         }
-    }
-
-    static Transform At(string name, Transform parent, float x, float y)
-    {
-        Transform t = Make(name, parent).transform;
-        t.localPosition = new Vector3(x, y, 0);
-        return t;
     }
 
     static void Rope(Teren t, float x)

@@ -296,7 +296,7 @@ public static partial class Scenes
         r.Wlaczenia = new[] { ruina };
         r.Dzwiek = new[] { "derbis2" };
         r.Odlamki = new[] { "Deska", "Deska" };
-        r.OdlamkiPoz = new[] { Point("Odlamek0", r.transform, -6), Point("Odlamek1", r.transform, 6) };
+        r.OdlamkiPoz = new[] { At("Odlamek0", r.transform, -6, 0), At("Odlamek1", r.transform, 6, 0) };
         r.ExploParticle = true;
         r.Dym = true;
         r.DymSize = 40f;

@@ -131,6 +131,14 @@ public static partial class Scenes
         return EngineLoop.MakeAsset(() => Make(name, prefab.transform, components));
     }
 
+    /// <summary>An empty object at a local position under a parent (a mark or a spawn point).</summary>
+    public static Transform At(string name, Transform parent, float x, float y)
+    {
+        Transform t = Make(name, parent).transform;
+        t.localPosition = new Vector3(x, y, 0);
+        return t;
+    }
+
     public static UILabel Label(string name, Transform parent, string text)
     {
         UILabel l = Make(name, parent, typeof(UILabel)).GetComponent<UILabel>();

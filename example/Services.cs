@@ -88,9 +88,9 @@ public static partial class Scenes
         // World x, behind the player's spawn point (x 0): the tower's door -200, the cart and the treasure
         // -150, where the horse stops -120.
         float x0 = first.transform.position.x;
-        if (first.Okno == null) first.Okno = Point("OknoWiezy", first.transform, -200 - x0);
+        if (first.Okno == null) first.Okno = At("OknoWiezy", first.transform, -200 - x0, 0);
 
-        Transform woz = Point("WozThief", first.transform, -150 - x0);
+        Transform woz = At("WozThief", first.transform, -150 - x0, 0);
         woz.localPosition += new Vector3(0, 10, 0);
 
         GameObject kon = Make("KonThief", woz, typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(Kon), typeof(Car_));
@@ -126,7 +126,7 @@ public static partial class Scenes
         run.CarSkr = car;
         run.WrogThief = thief;
         run.KontRyc = kontRyc;
-        run.KonecThief = Point("KonecThief", woz, 30);
+        run.KonecThief = At("KonecThief", woz, 30, 0);
         run.KontSkarb = Make("KontSkarb", woz).transform;
         run.KontSkarb.gameObject.SetActive(false);
         run.KontSkarbR = Make("KontSkarbR", thief.transform).transform;

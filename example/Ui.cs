@@ -162,7 +162,7 @@ public static partial class Scenes
     static AudioClip[] Klipy(string name, int n)
     {
         AudioClip[] a = new AudioClip[n];
-        for (int i = 0; i < n; i++) a[i] = Resources.Load("Audio/" + name + i, typeof(AudioClip)) as AudioClip;
+        for (int i = 0; i < n; i++) a[i] = Clip(name + i);
         return a;
     }
 

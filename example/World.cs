@@ -178,18 +178,11 @@ public static partial class Scenes
         {
             new Vector2(0, 0), new Vector2(ChunkLength, 0), new Vector2(ChunkLength, -ChunkDepth), new Vector2(0, -ChunkDepth)
         };
-        t.Koniec = Point("Koniec", t.transform, ChunkLength);
-        t.Srodek = Point("Srodek", t.transform, ChunkLength / 2);
+        t.Koniec = At("Koniec", t.transform, ChunkLength, 0);
+        t.Srodek = At("Srodek", t.transform, ChunkLength / 2, 0);
         t.Plan0 = Make("Plan0", t.transform).transform;
-        t.KoniecPlanu0 = Point("KoniecPlanu0", t.Plan0, ChunkLength);
+        t.KoniecPlanu0 = At("KoniecPlanu0", t.Plan0, ChunkLength, 0);
         FillChunk(t, name);
-        return t;
-    }
-
-    static Transform Point(string name, Transform parent, float x)
-    {
-        Transform t = Make(name, parent).transform;
-        t.localPosition = new Vector3(x, 0, 0);
         return t;
     }
 }

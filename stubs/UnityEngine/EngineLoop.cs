@@ -201,7 +201,6 @@ namespace UnityEngine
                 return copy;
             }
             suppress++;
-            bool wasAssets = makingAssets;
             // Inside MakeAsset the copy is an asset too: a prefab variant made from another prefab.
             Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             GameObject clone;
@@ -224,7 +223,6 @@ namespace UnityEngine
             }
             finally
             {
-                makingAssets = wasAssets;
                 suppress--;
             }
             Flush();
@@ -725,13 +723,13 @@ namespace UnityEngine
 
         static void ResetStandIns()
         {
-            foreach (string name in new[] { "PathologicalGames.PoolManager", "Prime31.PlayGameServices", "Prime31.GoogleIAB",
-                "Prime31.AdMobAndroid", "UnityEngine.Advertisements.Advertisement", "Go", "EasyTouch" })
-            {
-                Type t = engineAssembly.GetType(name);
-                MethodInfo m = t?.GetMethod("ResetState", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
-                m?.Invoke(null, null);
-            }
+            PathologicalGames.PoolManager.ResetState();
+            Prime31.PlayGameServices.ResetState();
+            Prime31.GoogleIAB.ResetState();
+            Prime31.AdMobAndroid.ResetState();
+            UnityEngine.Advertisements.Advertisement.ResetState();
+            Go.ResetState();
+            EasyTouch.ResetState();
         }
     }
 
