@@ -347,7 +347,13 @@ public static partial class Scenes
 
     static void RegisterChariot()
     {
-        foreach (string skr in new[] { "Prefab/Skr_", "Prefab/Skr_1", "Prefab/Skr_2" }) Debris(skr);
+        // A broken chariot's pieces fly on and strike what they meet.
+        foreach (string skr in new[] { "Prefab/Skr_", "Prefab/Skr_1", "Prefab/Skr_2" })
+        {
+            GameObject piece = Debris(skr);
+            piece.AddComponent<CircleCollider2D>();
+            Thrown(piece, 10f);
+        }
 
         GameObject car = Resource("Prefab/Car_1", typeof(Car), typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(AudioSource), typeof(Demage));
         car.layer = EnemyLayer;

@@ -11,6 +11,8 @@ public static partial class Scenes
     const int LayerRozwalki = 23;
     const int LayerWybuchu = 22;
     const int LayerLodu = 24;
+    // Pieces the dragon knocks loose fly on the physics layer ("FIZYKA"), where the enemies' scripts take hits.
+    const int LayerFizyki = 24;
     // The cottage's and the static pick-ups' centre height above the ground's top (y 0), where
     // the player skims.
     const float Wysokosc = 20f;
@@ -89,8 +91,9 @@ public static partial class Scenes
         // ---- destruction ----
 
         // House debris: one of its sprites shows, it flies, then despawns into sawdust.
-        czDomekPrefab = Prefab("CzDomek", typeof(Rigidbody2D), typeof(CzesciD));
+        czDomekPrefab = Prefab("CzDomek", typeof(Rigidbody2D), typeof(CzesciD), typeof(CircleCollider2D));
         czDomekPrefab.GetComponent<Rigidbody2D>().gravityScale = Gravity;
+        Thrown(czDomekPrefab, 10f);
         czDomekPrefab.GetComponent<CzesciD>().Sprity = new[]
         {
             Part("Deska0", czDomekPrefab, typeof(tk2dSprite)).GetComponent<tk2dSprite>(),
@@ -99,15 +102,15 @@ public static partial class Scenes
         };
 
         // A tree knocked flying.
-        choinkaPrefab = Prefab("ChoinkaP", typeof(Rigidbody2D), typeof(Zabij));
+        choinkaPrefab = Prefab("ChoinkaP", typeof(Rigidbody2D), typeof(Zabij), typeof(CircleCollider2D));
         choinkaPrefab.GetComponent<Rigidbody2D>().gravityScale = Gravity;
+        Thrown(choinkaPrefab, 12f);
         ZabijPo(choinkaPrefab, 1.5f, 2.5f);
 
         // A rock's flying piece (Kamien loads Prefab/ + NazwaKamienia); a blast breaks it again.
         GameObject kamien = Resource("Prefab/KamienFiz", typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(Rozw), typeof(Zabij));
         kamien.GetComponent<Rigidbody2D>().gravityScale = Gravity;
-        kamien.GetComponent<CircleCollider2D>().isTrigger = true;
-        kamien.GetComponent<CircleCollider2D>().radius = 8f;
+        Thrown(kamien, 8f);
         kamien.GetComponent<Rozw>().Dzwiek = "derbis2";
         kamien.GetComponent<Rozw>().Kolor = Color.grey;
         ZabijPo(kamien, 2f, 3f);
@@ -115,6 +118,7 @@ public static partial class Scenes
         // A breakable's plank (OnTrigRozw loads Prefab/ + each Odlamki name); a blast splinters it.
         GameObject deska = Resource("Prefab/Deska", typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(rozw24), typeof(Zabij));
         deska.GetComponent<Rigidbody2D>().gravityScale = Gravity;
+        deska.layer = LayerFizyki;
         deska.GetComponent<BoxCollider2D>().isTrigger = true;
         deska.GetComponent<BoxCollider2D>().size = new Vector2(16, 4);
         deska.GetComponent<rozw24>().CzyDrewno = true;
@@ -320,6 +324,14 @@ public static partial class Scenes
         b.GetComponent<Rigidbody2D>().isKinematic = true;
         b.GetComponent<Bobma>().KolorSprite = b.GetComponent<tk2dSprite>();
         return b;
+    }
+
+    /// <summary>A piece the dragon knocks loose: a trigger circle on the physics layer.</summary>
+    static void Thrown(GameObject piece, float radius)
+    {
+        piece.layer = LayerFizyki;
+        piece.GetComponent<CircleCollider2D>().isTrigger = true;
+        piece.GetComponent<CircleCollider2D>().radius = radius;
     }
 
     static void ZabijPo(GameObject prefab, float min, float max)

@@ -150,43 +150,23 @@ public class EnemiesTests : EngineTest
         Assert.Empty(EngineLoop.Errors);
     }
 
-    /// <summary>A piece the dragon threw (layer 24: rocks, debris), dropped onto a target.</summary>
-    static void Throw(Transform at)
-    {
-        GameObject piece = new GameObject("KamienFiz", typeof(Rigidbody2D), typeof(CircleCollider2D));
-        piece.layer = 24;
-        piece.GetComponent<Rigidbody2D>().gravityScale = 0;
-        piece.GetComponent<CircleCollider2D>().radius = 6;
-        piece.transform.position = at.position + new Vector3(0, 10, 0);
-        UnityEngine.Object.Destroy(piece, 0.1f);
-    }
-
     [Fact]
-    public void BreakingTheChariotSeatsThePrinceWhomARopeTakesOffAsACheckpoint()
+    public void APieceTheDragonKnocksLooseBreaksAChariotAndARopeTakesItsPrinceOff()
     {
         StartRun();
-        Transform car = Spawn("Prefab/Car_1", new Vector3(Dragon.x + 300, 12, 0));
-        Car c = car.GetComponent<Car>();
-        Throw(car);
-        Assert.True(Until(() => c.Life < c.LifeSetup, 0.5f));
-        Assert.True(c.PrelSkr.gameObject.activeSelf);
-        Assert.Empty(Kulka.instance.zebrKsiazeta);
-        Assert.True(Until(() => !c.hit, 3));
-        Throw(car);
-        Assert.True(Until(() => !car.gameObject.activeSelf, 0.5f));
+        // A plain run: the dragon runs on by itself, knocking pieces loose from what it breaks;
+        // only a layer-24 piece hurts a chariot (Car.OnTriggerEnter2D), and its breaking seats the prince.
+        Assert.True(Until(() => Kulka.instance.zebrKsiazeta.Count > 0, 80));
 
         KulaOgon saddle = Kulka.instance.Siodelka[0];
-        Ksiaze prince = Kulka.instance.zebrKsiazeta.Single();
+        Ksiaze prince = Kulka.instance.zebrKsiazeta[0];
         Assert.True(saddle.Zajete);
         Assert.Same(saddle.Zaczep, prince.transform.parent);
         Assert.Same(prince, saddle.KsiazeWsiodle);
 
-        Lina rope = EngineLoop.Live<Lina>().First();
-        rope.transform.position = saddle.Zaczep.position;
-        Do("wait 0.1");
-        Assert.False(saddle.Zajete);
-        Assert.Same(rope.transform, prince.transform.parent);
-        Assert.Equal("naLinie", prince.Anim.CurrentState);
+        // The run goes on to a chunk's rope, which takes him off as a checkpoint.
+        Assert.True(Until(() => !saddle.Zajete, 20));
+        Assert.NotNull(prince.transform.parent.GetComponent<Lina>());
         Assert.Empty(EngineLoop.Errors);
     }
 

@@ -467,9 +467,9 @@ public class GameplayTests : EngineTest
         Assert.InRange(v.x, 0.05f, 0.35f);
         Assert.InRange(v.y, 0.3f, 0.8f);
         Assert.True(Camera_T.instance.transform.position.x > Kulka.instance.trans.position.x);
-        // The first rock's hit shakes the view's local position, which settles back at zero.
+        // The first rock's hit shakes the view's local position, which settles back at zero (its
+        // piece may hit a chariot at once, whose slow motion shakes for a moment only).
         Assert.True(Until(() => Master.instance.ileKomboD > 0, 6));
-        Do("wait 0.1");
         Assert.NotEqual(Vector3.zero, cam.transform.localPosition);
         Assert.True(Until(() => cam.transform.localPosition == Vector3.zero, 3));
     }
