@@ -51,6 +51,12 @@ public static partial class Scenes
         Ulepszenie(ulepszenia, "Magnes", 4, 74, 2, new[] { 300, 600, 1200, 2400, 4800 }, new[] { 400, 800, 1500, 3000, 6000 });
         Ulepszenie(ulepszenia, "Zycie", 3, 77, 3, new[] { 400, 800, 1600, 3200, 6400 }, new[] { 500, 1000, 2000, 4000, 8000 });
         Ulepszenie(ulepszenia, "BombaLod", 5, 80, 4, new[] { 500, 1000, 2000, 4000, 8000 }, new[] { 600, 1200, 2500, 5000, 10000 });
+        Ulepszenie(ulepszenia, "Meteory", 6, 100, 5, new[] { 600, 1200, 2400, 4800, 9600 }, new[] { 700, 1400, 2800, 5600, 11000 });
+        Ulepszenie(ulepszenia, "Smok2", 7, 103, 6, new[] { 700, 1400, 2800, 5600, 11000 }, new[] { 800, 1600, 3200, 6400, 12500 });
+        Ulepszenie(ulepszenia, "BombaZlota", 8, 106, 7, new[] { 800, 1600, 3200, 6400, 12800 }, new[] { 900, 1800, 3600, 7200, 14000 });
+        Ulepszenie(ulepszenia, "Smok3", 9, 109, 8, new[] { 900, 1800, 3600, 7200, 14400 }, new[] { 1000, 2000, 4000, 8000, 16000 });
+        Ulepszenie(ulepszenia, "Smok5", 10, 112, 9, new[] { 1000, 2000, 4000, 8000, 16000 }, new[] { 1200, 2400, 4800, 9600, 18000 });
+        Ulepszenie(ulepszenia, "Smok4", 11, 115, 10, new[] { 1200, 2400, 4800, 9600, 19200 }, new[] { 1400, 2800, 5600, 11200, 21000 });
 
         // Page 1: things to wear (one worn at a time), to wear and upgrade, for one use, to stock.
         Strona przedmioty = Strona_("Strona1", p, false);

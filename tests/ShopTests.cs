@@ -135,6 +135,27 @@ public class ShopTests : EngineTest
         Assert.Equal(1, Master.instance.PowerUpy.Single().Rodzaj);
     }
 
+    [Fact]
+    public void ABoughtTransformationCardBringsItsPowerUpWhichTurnsTheDragonInARun()
+    {
+        Start();
+        Data.TotalCoin = 1000;
+        Data.LevelExp = 6;
+        Do("send IntManager Podstrona 1", "click Kategoria0");
+        for (int i = 0; i < 6; i++) Do("click BtnNext");
+        Assert.Equal("Great dragon", Store.instance.Title.text);
+        Do("click btnBuy");
+        Assert.Equal(1, Data.UgradeItems[7]);
+        Assert.Equal(200, Data.TotalCoin);
+
+        // Slot 7's spawner sends kind 2 from the view's leading edge; the dragon catches it up.
+        Do("send IntManager Podstrona 0", "click btnStart");
+        for (int f = 0; f < 60 * 40 && Kulka.instance.RodzajSmoka != 2; f++) EngineLoop.Frame();
+        Assert.Equal(2, Kulka.instance.RodzajSmoka);
+        Assert.Same(Kulka.instance, Master.instance.PlayerSkr);
+        Assert.Empty(EngineLoop.Errors);
+    }
+
     // ---- 3. in-app purchases ----
 
     [Fact]
