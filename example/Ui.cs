@@ -145,7 +145,12 @@ public static partial class Scenes
         opis.OpisLocalL = Part("OpisLocal", cloud, typeof(UILabel)).GetComponent<UILabel>();
         GameObject lang = Resource("Prefab/LangWindow", typeof(OknoLang));
         UIToggle[] jezyki = new UIToggle[7];
-        for (int i = 0; i < jezyki.Length; i++) jezyki[i] = Part("Jezyk" + i, lang, typeof(UIToggle)).GetComponent<UIToggle>();
+        // The seven languages are one radio group: one is on at a time.
+        for (int i = 0; i < jezyki.Length; i++)
+        {
+            jezyki[i] = Part("Jezyk" + i, lang, typeof(UIToggle)).GetComponent<UIToggle>();
+            jezyki[i].group = 2;
+        }
         lang.GetComponent<OknoLang>().Btny = jezyki;
     }
 

@@ -16,4 +16,15 @@ public class OknoLang : MonoBehaviour {
 			}
 		}
 	}
+
+	// When the window closes, the toggle that is on becomes the language and is saved; the save
+	// reloads the texts (PlayerManager.OdsierzRzeczy), which raises FontCheck.
+	private void OnDestroy () {
+		for (int i = 0; i < Btny.Length; i++) {
+			if (Btny[ i ].value && DataCR.instance.JakiJezyk != i) {
+				DataCR.instance.JakiJezyk = i;
+				DataCR.instance.SaveZmienne();
+			}
+		}
+	}
 }

@@ -68,7 +68,7 @@ public class ServicesTests : EngineTest
         BootSignedIn();
         SaveLocal(100, 2);
         CloudCopyAtSignIn(50, 1);
-        Assert.Null(Okno);
+        Assert.True(Okno == null);
         Assert.Equal(100, DataCR.instance.TotalCoin);
     }
 
@@ -130,21 +130,32 @@ public class ServicesTests : EngineTest
     // ---- language ----
 
     [Fact]
-    public void SavedLanguageTurnsItsToggleOnAndLoadsItsLogoAndTexts()
+    public void ALanguageChosenInTheWindowIsSavedAndItsLogoFollowsNowAndAfterARestart()
     {
         Boot();
-        DataCR.instance.JakiJezyk = 5;
-        DataCR.instance.SaveZmienne();
-        Boot();
-
+        Do("send Okna OknoLanguafe", "wait 1", "click Jezyk5", "key Escape", "wait 0.5");
+        Assert.True(Okno == null);
+        Assert.Equal(5, DataCR.instance.JakiJezyk);
         LogoChin logo = Launcher.Find("Logo").GetComponent<LogoChin>();
         Assert.Equal("LogoT_P(Clone)", logo.ZespaLogo.name);
         Assert.False(logo.GetComponent<Renderer>().enabled);
-        Assert.Equal(ObiektyManager.instance.Teksty[5], Launcher.Find("LevelNapis").GetComponent<UILabel>().text);
 
-        Do("send Okna OknoLanguafe", "wait 0.1");
+        Boot();
+        Assert.Equal(5, DataCR.instance.JakiJezyk);
+        logo = Launcher.Find("Logo").GetComponent<LogoChin>();
+        Assert.Equal("LogoT_P(Clone)", logo.ZespaLogo.name);
+        Assert.Equal(ObiektyManager.instance.Teksty[5], Launcher.Find("LevelNapis").GetComponent<UILabel>().text);
+        Do("send Okna OknoLanguafe", "wait 1");
         UIToggle[] toggles = Okno.GetComponent<OknoLang>().Btny;
         for (int i = 0; i < toggles.Length; i++) Assert.Equal(i == 5, toggles[i].value);
+
+        // One language at a time: the plain logo comes back with language 0.
+        Do("click Jezyk0");
+        Assert.False(toggles[5].value);
+        Do("key Escape", "wait 0.5");
+        Assert.Equal(0, DataCR.instance.JakiJezyk);
+        Assert.True(logo.GetComponent<Renderer>().enabled);
+        Assert.True(logo.ZespaLogo == null);
     }
 
     // ---- sound ----
