@@ -41,6 +41,12 @@ public static class Launcher
             case "show": Show(); break;
             case "touch": EasyTouch.RaiseTouchStart(); EngineLoop.Frame(); break;
             case "release": EasyTouch.RaiseTouchUp(); EngineLoop.Frame(); break;
+            case "swipe":
+                EasyTouch.RaiseTouchStart();
+                EasyTouch.RaiseSwipe((EasyTouch.SwipeType)Enum.Parse(typeof(EasyTouch.SwipeType), w[1]));
+                EasyTouch.RaiseTouchUp();
+                EngineLoop.Frame();
+                break;
             case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); EngineLoop.Frame(); break;
             case "click": Send(w[1], "OnClick", null); break;
             case "send": Send(w[1], w[2], w.Length > 3 ? w[3] : null); break;

@@ -59,8 +59,9 @@ public class IntManager : MonoBehaviour {
 
 	/// <summary>
 	/// The back key: an open window closes; in a run the pause toggles (pausing only while the
-	/// pause button is shown, so not during the revive countdown); another page goes back to the
-	/// menu; on the menu the exit window opens.
+	/// pause button is shown, so not during the revive countdown); the end screen reloads scene 0,
+	/// as its own button (btnReset) does; another page goes back to the menu; on the menu the exit
+	/// window opens.
 	/// </summary>
 	public void ExitEscape () {
 		if (Master.instance.OknoSkr.OknoTemp != null) {
@@ -71,6 +72,8 @@ public class IntManager : MonoBehaviour {
 			} else if (ButtonPauza.gameObject.activeSelf) {
 				Master.instance.Pauza = true;
 			}
+		} else if (Podstrona == 6) {
+			Application.LoadLevel(0);
 		} else if (Podstrona != 0) {
 			Podstrona = 0;
 		} else {

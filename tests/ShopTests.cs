@@ -83,6 +83,21 @@ public class ShopTests : EngineTest
     }
 
     [Fact]
+    public void ASwipeTurnsOnePageAndASecondSwipeWithoutTheFingerGoingUpTurnsNone()
+    {
+        Start();
+        Do("send IntManager Podstrona 1", "click Kategoria0");
+        Strona page = Store.instance.StonySkr[0];
+        Do("swipe Left");
+        Assert.Equal(1, page.idStr);
+        Do("swipe Right");
+        Assert.Equal(0, page.idStr);
+        EasyTouch.RaiseSwipe(EasyTouch.SwipeType.Left);
+        EasyTouch.RaiseSwipe(EasyTouch.SwipeType.Left);
+        Assert.Equal(1, page.idStr);
+    }
+
+    [Fact]
     public void TooFewCoinsOpenTheOutOfMoneyWindowAndBuyNothing()
     {
         Start();

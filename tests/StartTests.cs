@@ -92,4 +92,21 @@ public class StartTests : EngineTest
         Boot();
         Assert.Equal("40", PlayerManager.instance.TotalCoinLabel.text);
     }
+
+    [Fact]
+    public void TheBackKeyOnTheEndScreenReloadsTheMenuAndTheNextRunCountsDistance()
+    {
+        Boot();
+        StartRun();
+        Do("send PlayerManager Life 0");
+        for (int s = 0; s < 10 && Scenes.IntManager.Podstrona != 6; s++) Do("wait 1");
+        Assert.NotNull(Launcher.Find("CoinLabel"));
+        Do("key Escape", "wait 0.5");
+        Assert.Equal(0, Scenes.IntManager.Podstrona);
+        Assert.Null(Launcher.Find("CoinLabel"));
+        StartRun();
+        Do("wait 2");
+        Assert.True(Master.instance.Dystans > 2);
+        Assert.Equal(((int)Master.instance.Dystans).ToString(), Master.instance.VelLabel.text);
+    }
 }
