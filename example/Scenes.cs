@@ -56,6 +56,8 @@ public static partial class Scenes
         Master.IleMamDoOgniaLabel = Label("IleMamDoOgniaLabel", GuiRoot, "");
         Master.DestrNumberLebel = Label("DestrNumberLebel", GuiRoot, "");
         Master.PrelTlen = Make("PrelTlen", GuiRoot, typeof(UISprite)).GetComponent<UISprite>();
+        // The oxygen bar shows only while oxygen runs low.
+        Master.PrelTlen.gameObject.SetActive(false);
         Master.CamAudioListener = Kamera2d.gameObject.AddComponent<AudioListener>();
         Master.World0_Zamek = new[] { "Zamek0_0", "Zamek0_1", "Zamek0_2" };
         Master.World1_Zamek = new[] { "Zamek1_0", "Zamek1_1", "Zamek1_2" };
@@ -157,8 +159,8 @@ public static partial class Scenes
     public static void Set(object target, string member, object value)
     {
         Type t = target.GetType();
-        FieldInfo f = t.GetField(member, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+        FieldInfo f = t.GetField(member, BindingFlags.Instance | BindingFlags.Public);
         if (f != null) { f.SetValue(target, value); return; }
-        t.GetProperty(member, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+        t.GetProperty(member, BindingFlags.Instance | BindingFlags.Public).SetValue(target, value);
     }
 }

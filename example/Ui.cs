@@ -106,7 +106,7 @@ public static partial class Scenes
         end.KoronaPart = Make("KoronaPart", n, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
     }
 
-    // The store: only its sliding buttons for now (pages come with the store's issue).
+    // The store: its sliding buttons (BuildShop fills in the board and the pages).
     static void BuildStore()
     {
         Store store = Make("Store", GuiRoot, typeof(Store)).GetComponent<Store>();

@@ -25,8 +25,7 @@ public static partial class Scenes
     {
         ObiektyManager om = Make("ObiektyManager", null, typeof(ObiektyManager)).GetComponent<ObiektyManager>();
         // Art only: blank placeholders.
-        foreach (string name in new[] { "BombaNuke", "KrewSprite", "KrewBigSprite", "CoinLataO", "Bonusss", "Bonus_1",
-            "Meteor", "PociskPref", "RycerzDeth", "Wykrzyknik" })
+        foreach (string name in new[] { "KrewSprite", "KrewBigSprite", "PociskPref", "RycerzDeth", "Wykrzyknik" })
             Set(om, name, Prefab(name).transform);
         // Particle bursts go back to pool P after 5 s (Partikle_Sp).
         foreach (string name in new[] { "PartDSmal", "PartiklePExplo", "PartiklePExplo2", "PartDrewno_", "PartStone_", "PartOwca_", "PartDym",
@@ -36,9 +35,8 @@ public static partial class Scenes
             burst.GetComponent<Partikle_Sp>().Partikle = burst.GetComponent<ParticleSystem>();
             Set(om, name, burst.transform);
         }
-        // Spawned copies that the code reads: flying debris gets a velocity, the blot its size.
-        om.ChoinkaP = Prefab("ChoinkaP", typeof(Rigidbody2D)).transform;
-        om.CzDomek = Prefab("CzDomek", typeof(Rigidbody2D)).transform;
+        // A spawned copy that the code reads: the blot gets its size. (BuildGameplay sets the
+        // gameplay prefabs: debris, coins, pick-ups, meteors and blasts.)
         GameObject plamka = Prefab("Plamka", typeof(SizeOfPlamka), typeof(tk2dSprite));
         plamka.GetComponent<SizeOfPlamka>().Spritee = plamka.GetComponent<tk2dSprite>();
         om.Plamka = plamka.transform;

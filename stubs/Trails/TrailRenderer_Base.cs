@@ -1,4 +1,4 @@
-// Stand-in for Pigeon Coop's TrailRenderer_Base: keeps whether it emits, and counts clears.
+// Stand-in for Pigeon Coop's TrailRenderer_Base: keeps whether it emits.
 using UnityEngine;
 
 namespace PigeonCoopToolkit.Effects.Trails
@@ -13,12 +13,8 @@ namespace PigeonCoopToolkit.Effects.Trails
             set { _emit = value; }
         }
 
-        // How many times ClearSystem ran.
-        public int ClearCount { get; private set; }
-
         public void ClearSystem(bool emitState)
         {
-            ClearCount++;
             Emit = emitState;
         }
     }

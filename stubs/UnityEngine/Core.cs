@@ -232,8 +232,6 @@ namespace UnityEngine
                     EngineLoop.Call(this, value ? "OnEnable" : "OnDisable", null);
             }
         }
-
-        public bool isActiveAndEnabled { get { return m_Enabled && m_GameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour

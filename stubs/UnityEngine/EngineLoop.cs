@@ -544,8 +544,6 @@ namespace UnityEngine
             }
         }
 
-        public static bool IsSceneLoaded(string name) { return loadedScenes.Exists(k => k == name || k.StartsWith(name + "#", StringComparison.Ordinal)); }
-
         public static void RegisterResource(string path, Object asset) { resources[path] = asset; }
 
         internal static Object LoadResource(string path, Type type)
