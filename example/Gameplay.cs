@@ -7,11 +7,10 @@ using UnityEngine;
 public static partial class Scenes
 {
     // Layers the gameplay scripts test: TrigerDragon breaks layer 23 by tag; blasts on layer 22 ("Na")
-    // break and kill, the ice blast on layer 24 with tag F freezes (Ptak, Wrog, Kamien, OnTrigRozw, Rozw).
+    // break and kill; layer 24, the physics layer ("FIZYKA"), holds the pieces the dragon knocks loose,
+    // which hit enemies, and the ice blast, whose tag F freezes (Ptak, Wrog, Kamien, OnTrigRozw, Rozw).
     const int LayerRozwalki = 23;
     const int LayerWybuchu = 22;
-    const int LayerLodu = 24;
-    // Pieces the dragon knocks loose fly on the physics layer ("FIZYKA"), where the enemies' scripts take hits.
     const int LayerFizyki = 24;
     // The cottage's and the static pick-ups' centre height above the ground's top (y 0), where
     // the player skims.
@@ -128,7 +127,7 @@ public static partial class Scenes
         // which also drops coin packs through TrigerGold; N: plain), layer 24 tag F freezes.
         bombaNukePrefab = Blast("BombaNuke", LayerWybuchu, "N");
         EngineLoop.RegisterResource("Prefab/Bomba", Blast("Bomba", LayerWybuchu, "N"));
-        EngineLoop.RegisterResource("Prefab/BombaFroz", Blast("BombaFroz", LayerLodu, "F"));
+        EngineLoop.RegisterResource("Prefab/BombaFroz", Blast("BombaFroz", LayerFizyki, "F"));
         GameObject gold = Blast("BombaGold", LayerWybuchu, "G");
         gold.AddComponent<TrigerGold>();
         EngineLoop.RegisterResource("Prefab/BombaGold", gold);
