@@ -15,6 +15,8 @@ public abstract class EngineTest : IDisposable
         DataDir = Path.Combine(Path.GetTempPath(), "program-test-" + Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("PROGRAM_DATA", DataDir);
         EngineLoop.Reset();
+        // The same draws each time, so that a run's enemies and power-ups do not vary between runs.
+        UnityEngine.Random.InitState(7);
     }
 
     public void Dispose()
