@@ -18,7 +18,6 @@ public class GameplayTests : EngineTest
     /// <summary>Boots, skips the tutorial and starts a run.</summary>
     static void StartRun()
     {
-        UnityEngine.Random.InitState(7);
         Boot();
         DataCR.instance.Tutorial = true;
         Do("wait 1", "click btnStart");
@@ -27,7 +26,6 @@ public class GameplayTests : EngineTest
     /// <summary>Boots a fresh save and starts a run through the tutorial chunks, past the tutorial window.</summary>
     static void StartTutorialRun()
     {
-        UnityEngine.Random.InitState(7);
         Boot();
         Do("wait 1", "click btnStart");
         Assert.True(Until(() => Master.instance.Pauza, 5));
@@ -228,7 +226,6 @@ public class GameplayTests : EngineTest
     [Fact]
     public void AnOwnedSpawnerUpgradeSpawnsItsPowerUpAheadOfThePlayer()
     {
-        UnityEngine.Random.InitState(7);
         Boot();
         DataCR.instance.Tutorial = true;
         DataCR.instance.UgradeItems[7] = 1;
@@ -338,7 +335,6 @@ public class GameplayTests : EngineTest
     [Fact]
     public void StaticPickUpsAppearOnTheirChanceOnlyWithTheirUpgrade()
     {
-        UnityEngine.Random.InitState(7);
         Boot();
         DataCR.instance.UgradeItems[4] = 3;
         Scene(() =>
