@@ -59,7 +59,8 @@ public class Camera_T : MonoBehaviour {
 		OffsetX = 0.1f;
 		VelKamX = 0.2f;
 		Velpcity = Vector3.zero;
-		VelD = SetdampTime;
+		VelDamp = SetdampTime;
+		VelD = 0f;
 		Wwodzie = false;
 		AddOfsetX = 0f;
 	}
