@@ -29,7 +29,7 @@ Kolejnosc = new int[Czesci.Length];
 					
 			}
 			}
-			else if (value < 0.5f && value>0.25f)
+			else if (value <= 0.5f && value>0.25f)
 			{
 			for (int i = 0; i <2; ++i) 
 			{
@@ -37,7 +37,7 @@ Kolejnosc = new int[Czesci.Length];
 					
 			}
 			}
-			else if (value < 0.25f)
+			else if (value <= 0.25f)
 			{
 			for (int i = 0; i <3; ++i) 
 			{
