@@ -168,7 +168,6 @@ public class End : MonoBehaviour
 		TempDystansPokonany = PlayerManager.instance.DystPokonany;
 	}
 	void NaliczanieSetup(){
-		NaliczanieSetup ();
 		NaliczanieObj.gameObject.SetActive (false);
 		PrelTlo.transform.localScale = new Vector3 (0.01f,0.01f,0.01f);
 		WKolkoObj.localScale = new Vector3 (0.01f, 0.01f, 0.01f);
