@@ -38,7 +38,10 @@ public class Ksiaze : MonoBehaviour
 	private void OnDisable()
 	{
 		// Removes the handler added in WlaczLudka. If it was never added, this does nothing.
-		this.KulkaSkr.JestDotyk -= this.Dotkniety;
+		if (this.KulkaSkr != null)
+		{
+			this.KulkaSkr.JestDotyk -= this.Dotkniety;
+		}
 	}
 
 	private void Dotkniety(bool isDotyk)

@@ -16,7 +16,9 @@ public class cien : MonoBehaviour
 	}
 	}
 	void OnDisable(){
+	if(Master.instance!=null){
 	Master.instance.CienObj.Remove(kolor);
+	}
 	
 	}
 }
