@@ -380,12 +380,19 @@ public class Kulka : MonoBehaviour {
     }
 
     set {
+      bool Trwal = BoostOnT;
       BoostOnT = value;
       if (BoostOnT) {
         PokonajLawe = true;
         TrailGrrrOgien.Emit = true;
         TrailGrrrOgien.GetComponent<AudioSource>().enabled = true;
-        StartCoroutine(PowerUp(400));
+        // A boost still running only gets its countdown reset, so one coroutine counts it down.
+        if (Trwal) {
+          Liczba = 100;
+        }
+        else {
+          StartCoroutine(PowerUp(400));
+        }
       }
       else {
         PokonajLawe = false;
