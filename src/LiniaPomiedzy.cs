@@ -37,9 +37,9 @@ public class LiniaPomiedzy : MonoBehaviour {
 
 		PartFire.transform.position = A.position;
 
-		PartFire.GetParticles(Ogienki);
+		int ile = PartFire.GetParticles(Ogienki);
 
-		for (int i = 0; i < Ogienki.Length; i++)
+		for (int i = 0; i < ile; i++)
 		{
 			float odl = Vector3.Distance(Ogienki[i].position, B.position);
 
@@ -51,7 +51,7 @@ public class LiniaPomiedzy : MonoBehaviour {
 			if (odl < 100 | MaxOdl < odl)
 				Ogienki[i].remainingLifetime = 0;
 		}
-		PartFire.SetParticles(Ogienki, maxParticle);
+		PartFire.SetParticles(Ogienki, ile);
 
 		PartFire2.transform.position = B.position;
 	}
