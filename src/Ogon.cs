@@ -14,12 +14,14 @@ public class Ogon : MonoBehaviour {
 	
 	public Vector3 Vel = Vector3.zero;
 	public Vector3 Vel2 = Vector3.zero;
+	private Vector3[] Vels;
 
 	void Start () {
 		
 		// Holds segments.Length + 1 points, head first. Each insert is paired with a removal, so
 		// the size never changes, and the loop reads up to index segments.Length.
 		breadcrumbs = new List<Vector3>();
+		Vels = new Vector3[segments.Length];
 		
 		breadcrumbs.Add(head.position);
 		
@@ -63,7 +65,7 @@ public class Ogon : MonoBehaviour {
 				
 				newPos = Vector3.Lerp(breadcrumbs[i+1], breadcrumbs[i], distance / segmentSpacing);
 				
-				segments[i].transform.position = Vector3.SmoothDamp(segments[i].transform.position, newPos, ref Vel2, 0.01f);
+				segments[i].transform.position = Vector3.SmoothDamp(segments[i].transform.position, newPos, ref Vels[i], 0.01f);
 			
 				vectorToTarget = breadcrumbs[i] - breadcrumbs[i+1];
 				angleZ = Mathf.Atan2(vectorToTarget.y , vectorToTarget.x) * Mathf.Rad2Deg ;
