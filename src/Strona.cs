@@ -7,6 +7,7 @@ public class Strona : MonoBehaviour {
 
 	public int idStrTemp;
 	private bool bylSwipe;
+	private bool usunietyPierwszy;
 
 	/// <summary>
 	/// Every assignment re-animates the card. The door sound plays only when the page actually
@@ -35,10 +36,11 @@ public class Strona : MonoBehaviour {
 		EasyTouch.On_Swipe += On_Swipe;
 		EasyTouch.On_TouchUp += On_TouchUp;
 		// On a Bank page outside Android the first item is destroyed and the next one is moved to
-		// x 0 to take its slot.
-		if (Bank && !Master.instance.Androidd && ItemsSkr.Count > 1){
+		// x 0 to take its slot, once per page (usunietyPierwszy), not on every enable.
+		if (Bank && !Master.instance.Androidd && ItemsSkr.Count > 1 && !usunietyPierwszy){
 			Destroy(ItemsSkr[0].gameObject);
 			ItemsSkr.RemoveAt(0);
+			usunietyPierwszy = true;
 			ItemsSkr[0].transform.localPosition = new Vector3(0,ItemsSkr[0].transform.localPosition.y, ItemsSkr[0].transform.localPosition.z);
 			ItemsSkr[0].gameObject.SetActive(true);
 		}

@@ -127,6 +127,23 @@ public class ShopTests : EngineTest
         Assert.True(Active("Fistaszek1"));
     }
 
+    [Fact]
+    public void OutsideAndroidTheBankPageDropsItsFirstCardOnceHoweverOftenItIsOpened()
+    {
+        Start();
+        Master.instance.Androidd = false;
+        Do("send IntManager Podstrona 1", "click Kategoria2", "click BtnNext", "click BtnNext", "click BtnNext");
+        Strona bank = Store.instance.StonySkr[2];
+        Assert.Equal(4, bank.ItemsSkr.Count);
+        Assert.Equal(3, bank.idStr);
+
+        Do("click Kategoria0", "click Kategoria2", "wait 0.3");
+        Assert.Equal(4, bank.ItemsSkr.Count);
+        Assert.Equal("PaczkaMala", bank.ItemsSkr[0].name);
+        Assert.True(Active("UsunReklamy"));
+        Assert.Empty(EngineLoop.Errors);
+    }
+
     // ---- 2. the upgrades in a run ----
 
     [Fact]
