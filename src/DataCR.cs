@@ -228,6 +228,7 @@ public void LoadZmienne()
 				AskReview = data.AskReview;
 				DataCloud = data.DataCloud;
 				ExtToalCoin = data.ExtToalCoin;
+				BylaReklamaDh2 = data.BylaReklamaDh2;
 
 
 				if (NadpiszKlase == true)

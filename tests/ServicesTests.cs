@@ -201,12 +201,17 @@ public class ServicesTests : EngineTest
     // ---- cross-promo ----
 
     [Fact]
-    public void BannerClickIsRecordedAndRemovesTheBanner()
+    public void BannerClickIsRecordedSavedAndRemovesTheBanner()
     {
         Boot();
         Do("click ReklamaDh2");
         Assert.True(DataCR.instance.BylaReklamaDh2);
         Assert.Null(Launcher.Find("ReklamaDh2"));
+
+        // Saved, so the next start still knows it.
+        DataCR.instance.SaveZmienne();
+        Boot();
+        Assert.True(DataCR.instance.BylaReklamaDh2);
     }
 
     // ---- back key ----
