@@ -192,8 +192,8 @@ public void LoadZmienne()
 			{BinaryFormatter bf = new BinaryFormatter ();
 				FileStream file = File.Open (Application.persistentDataPath + "/D_Game.XML", FileMode.Open);
 				PlayerData data = new PlayerData ();
-				data = bf.Deserialize (file) as PlayerData;
-				file.Close (); // data containes everything that we need to now
+				try { data = bf.Deserialize (file) as PlayerData; }
+				finally { file.Close (); } // data containes everything that we need to now
 				PlayerDataHolder = data;
 				LevelExp = data.LevelExp;
 				TotalCoin = data.TotalCoin;
