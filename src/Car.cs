@@ -7,7 +7,7 @@ using PathologicalGames;
 /// <summary>
 /// Pooled enemy carriage. Update drives only horizontal velocity toward Speed, and gravity and
 /// physics keep the vertical part. A boss adds to Master.instance.IloscBosowNaScenie on spawn and
-/// subtracts from it in Zabij.
+/// subtracts from it in Zabij and Usun.
 /// </summary>
 public class Car : MonoBehaviour
 {
@@ -290,11 +290,20 @@ public class Car : MonoBehaviour
 
     /// <summary>
     /// Several checks in one WPetli pass can each call this, and the guard stops a second despawn.
+    /// A boss settles the boss count first, as in Zabij.
     /// </summary>
     void Usun()
     {
         if (gameObject.activeSelf)
         {
+            if (Boss)
+            {
+                Master.instance.IloscBosowNaScenie--;
+                if (Master.instance.IloscBosowNaScenie <= 0)
+                {
+                    Master.instance.EndBossFight(trans.position);
+                }
+            }
             PoolManager.Pools["P"].Despawn(trans);
         }
     }

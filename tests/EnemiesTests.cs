@@ -392,4 +392,18 @@ public class EnemiesTests : EngineTest
         Assert.Empty(EngineLoop.Errors);
     }
 
+    [Fact]
+    public void ABossCarThatDrivesPastTheEndStillEndsTheBossFight()
+    {
+        StartRun();
+        Master m = Master.instance;
+        // A boss carriage (as the Inspector marks one) past the end of the loaded ground.
+        (Resources.Load("Prefab/Car_1", typeof(Car)) as Car).Boss = true;
+        Spawn("Prefab/Car_1", m.PozKoniec + new Vector3(10, 0, 0));
+        Assert.Equal(1, m.IloscBosowNaScenie);
+        Assert.True(Until(() => !EngineLoop.Live<Car>().Any(c => c.Boss && c.gameObject.activeSelf), 1));
+        Assert.Equal(0, m.IloscBosowNaScenie);
+        Assert.Equal(new[] { 1 }, m.ListZdobLewExp);
+        Assert.Empty(EngineLoop.Errors);
+    }
 }
