@@ -41,6 +41,7 @@ public class Car_ : MonoBehaviour
 		zabity = false;
 		KonSkr.Speed=0;
 		FrozenBool = false;
+		LiczbaDoWylPrel = 0;
 	}
 	void OnSpawned(){
 		if(Boss){
@@ -211,7 +212,7 @@ public class Car_ : MonoBehaviour
 				Dostal(other.gameObject.transform.position,int.Parse(other.gameObject.name));
 			}
 			
-			if(other.gameObject.tag != "F")
+			else if(other.gameObject.tag != "F")
 			{
 				Dostal(other.gameObject.transform.position,2f);
 			}

@@ -52,6 +52,17 @@ public class EnemiesTests : EngineTest
         return condition();
     }
 
+    /// <summary>A small trigger of that layer, tag and name, such as the game's blasts and thrown pieces.</summary>
+    static GameObject Piece(string name, int layer, string tag)
+    {
+        GameObject p = new GameObject(name, typeof(CircleCollider2D));
+        p.layer = layer;
+        p.tag = tag;
+        p.GetComponent<CircleCollider2D>().isTrigger = true;
+        p.GetComponent<CircleCollider2D>().radius = 4f;
+        return p;
+    }
+
     static bool Named(Component c, string prefab)
     {
         string n = c.gameObject.name;
@@ -404,6 +415,30 @@ public class EnemiesTests : EngineTest
         Assert.True(Until(() => !EngineLoop.Live<Car>().Any(c => c.Boss && c.gameObject.activeSelf), 1));
         Assert.Equal(0, m.IloscBosowNaScenie);
         Assert.Equal(new[] { 1 }, m.ListZdobLewExp);
+        Assert.Empty(EngineLoop.Errors);
+    }
+
+    [Fact]
+    public void APlayerPieceHitsARiderOnceAndAReusedRiderHidesItsHealthBarAgain()
+    {
+        StartRun();
+        Transform kon = Spawn("Prefab/KonRyc1", Ahead(1500));
+        Car_ car = kon.GetComponentsInChildren<Car_>()[0];
+        GameObject piece = Piece("1", 24, "Player");
+        piece.transform.position = car.transform.position + new Vector3(0, 15, 0);
+        Do("wait 0.1");
+        Assert.Equal(car.LifeSetup - 1, car.Life);
+        Assert.True(car.PrelSkr.gameObject.activeSelf);
+
+        // Gone from the screen (Run_ despawns it) while its bar counts down, then reused and hit again.
+        piece.transform.position = new Vector3(0, -1000, 0);
+        PoolManager.Pools["P"].Despawn(kon);
+        Assert.Same(kon, Spawn("Prefab/KonRyc1", Ahead(1500)));
+        piece.transform.position = car.transform.position + new Vector3(0, 15, 0);
+        Do("wait 0.1");
+        Assert.True(car.PrelSkr.gameObject.activeSelf);
+        piece.transform.position = new Vector3(0, -1000, 0);
+        Assert.True(Until(() => !car.PrelSkr.gameObject.activeSelf, 15));
         Assert.Empty(EngineLoop.Errors);
     }
 }
