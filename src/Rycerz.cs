@@ -36,6 +36,17 @@ public class Rycerz : MonoBehaviour {
     {
         // Reset on each enable so a reused object starts neither frozen nor attacking.
         SprajkLud.SetActive(false);
+        if (Anim != null)
+        {
+            Anim.enabled = true;
+        }
+        else
+        {
+            foreach (Animator Animacja in Anims)
+            {
+                Animacja.enabled = true;
+            }
+        }
         wAtaku = false;
 
         CarSkr.KillEvent += Killed;

@@ -204,6 +204,9 @@ public class Wrog : MonoBehaviour
 	/// </summary>
 	void OnEnable () {
 		Zamrozony=false;
+		if (Zabijak != null) {
+			Zabijak.gameObject.SetActive(true);
+		}
 		Speed = 0;
 		StateId = 0;
 		Trzymak.gameObject.SetActive(true);

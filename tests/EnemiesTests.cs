@@ -52,6 +52,14 @@ public class EnemiesTests : EngineTest
         return condition();
     }
 
+    /// <summary>A blast from pool P as the power-ups spawn it (Bobma grows it from BTime and BSkala).</summary>
+    static void Blast(string path, Vector3 at)
+    {
+        Master.instance.BTime = 1f;
+        Master.instance.BSkala = 600f;
+        Spawn(path, at);
+    }
+
     /// <summary>A small trigger of that layer, tag and name, such as the game's blasts and thrown pieces.</summary>
     static GameObject Piece(string name, int layer, string tag)
     {
@@ -439,6 +447,31 @@ public class EnemiesTests : EngineTest
         Assert.True(car.PrelSkr.gameObject.activeSelf);
         piece.transform.position = new Vector3(0, -1000, 0);
         Assert.True(Until(() => !car.PrelSkr.gameObject.activeSelf, 15));
+        Assert.Empty(EngineLoop.Errors);
+    }
+
+    [Fact]
+    public void EnemiesFrozenByTheIceBlastComeBackFromThePoolThawed()
+    {
+        StartRun();
+        GameObject soldier = Resources.Load("Prefab/Rycerz", typeof(GameObject)) as GameObject;
+        soldier.GetComponent<Wrog>().Zabijak = Scenes.Part("Zabijak", soldier).transform;
+        Transform kon = Spawn("Prefab/KonRyc1", Ahead(150));
+        Rycerz r = kon.GetComponentsInChildren<Rycerz>()[0];
+        Transform rycerz = Spawn("Prefab/Rycerz", Ahead(150));
+        Wrog w = rycerz.GetComponent<Wrog>();
+        Blast("Prefab/BombaFroz", Ahead(150));
+        Assert.True(Until(() => w.Zamrozony && r.CarSkr.FrozenBool, 1));
+        Assert.False(r.Anim.enabled);
+        Assert.False(w.Zabijak.gameObject.activeSelf);
+
+        // The rider leaves the screen (Run_ despawns it) and the soldier falls to the dragon, both still frozen.
+        PoolManager.Pools["P"].Despawn(kon);
+        Assert.True(Ram(rycerz, () => !rycerz.gameObject.activeSelf, 2));
+        Assert.Same(kon, Spawn("Prefab/KonRyc1", Ahead(400)));
+        Assert.Same(rycerz, Spawn("Prefab/Rycerz", Ahead(400)));
+        Assert.True(r.Anim.enabled);
+        Assert.True(w.Zabijak.gameObject.activeSelf);
         Assert.Empty(EngineLoop.Errors);
     }
 }
