@@ -161,18 +161,21 @@ public class StatekCar : MonoBehaviour
 	}
 
 	void OnTriggerEnter2D(Collider2D other){
-		// Layer 22 deals 4 damage. Tags N and G destroy at once, and G also spawns Cpack2.
+		// Layer 22 deals 4 damage. Tags N and G destroy at once unless that damage already did,
+		// and G also spawns Cpack2.
 		if (other.gameObject.layer == 22){
 			Dostal(other.gameObject.transform.position, 4);
-			if (other.gameObject.tag == "N"){
+			if (other.gameObject.tag == "N" && Life > 0){
 				Explo();
 				Zabij();
 			}
 			else if (other.gameObject.tag == "G"){
 				Transform X = Resources.Load("Prefab/Cpack2", typeof(Transform)) as Transform;
 				PoolManager.Pools["P"].Spawn(X, transform.position, Quaternion.identity);
-				Explo();
-				Zabij();
+				if (Life > 0){
+					Explo();
+					Zabij();
+				}
 			}
 		}
 	}

@@ -474,4 +474,27 @@ public class EnemiesTests : EngineTest
         Assert.True(w.Zabijak.gameObject.activeSelf);
         Assert.Empty(EngineLoop.Errors);
     }
+
+    [Fact]
+    public void APirateShipsFifthHitByABlastBlowsItUpOnce()
+    {
+        StartRun();
+        Transform ship = Spawn("Prefab/KontStatekPiracki", Ahead(600));
+        Master.instance.Wozy.Add(ship);
+        StatekCar statek = ship.GetComponentsInChildren<StatekCar>()[0];
+        // Four hits of 4 from a plain (untagged) layer-22 blast, each after the 0.8 s of immunity.
+        GameObject wybuch = Piece("Wybuch", 22, "Untagged");
+        for (int i = 0; i < 4; i++)
+        {
+            wybuch.transform.position = statek.transform.position;
+            Do("wait 0.1");
+            wybuch.transform.position = new Vector3(0, -1000, 0);
+            Do("wait 0.8");
+        }
+        Assert.True(ship.gameObject.activeSelf);
+        Blast("Prefab/Bomba", statek.transform.position);
+        Assert.True(Until(() => !ship.gameObject.activeSelf, 1));
+        Assert.Equal(1, Master.instance.IleStatkow);
+        Assert.Empty(EngineLoop.Errors);
+    }
 }
