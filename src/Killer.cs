@@ -12,13 +12,22 @@ public class Killer : MonoBehaviour {
 	public bool Topor = false;
 	private bool CzyPierwszyRaz = false;
 	private Color[] Kolory;
+	private int Warstwa;
 	public float SizeSkr = 15f;
 
 	/// <summary>
-	/// Pool callback. The first spawn of small lava caches the sprite colours, and later spawns
-	/// restore them because freezing tints them blue.
+	/// Pool callback. The first spawn caches the layer (and, for small lava, the sprite colours),
+	/// and later spawns restore them because freezing sets layer 8 and tints them blue. Every spawn
+	/// makes lava a trigger again and turns small lava's collider back on after a burn.
 	/// </summary>
 	void OnSpawned(){
+		if(CzyPierwszyRaz == false){
+			Warstwa = gameObject.layer;
+		}
+		gameObject.layer = Warstwa;
+		if(lawa){
+			GetComponent<Collider2D>().isTrigger = true;
+		}
 		if(CzyPierwszyRaz == false & MalaLawa){
 		GetComponent<Collider2D>().isTrigger = true;
 		GetComponent<Collider2D>().enabled = true;
@@ -34,6 +43,7 @@ public class Killer : MonoBehaviour {
 			}
 		}
 		if(MalaLawa){
+			GetComponent<Collider2D>().enabled = true;
 			for(int i = 0; i < DoWyl.Length; i++){
 				DoWyl[i].SetActive(true);
 			}

@@ -497,4 +497,25 @@ public class EnemiesTests : EngineTest
         Assert.Equal(1, Master.instance.IleStatkow);
         Assert.Empty(EngineLoop.Errors);
     }
+
+    [Fact]
+    public void SmallLavaBurnsEachTimeThePoolReusesItEvenAfterItWasFrozen()
+    {
+        StartRun();
+        float life = PlayerManager.instance.Life;
+        Transform kuka = Spawn("Prefab/LawaKuka", Ahead(400));
+        Blast("Prefab/BombaFroz", Ahead(400));
+        Assert.True(Until(() => kuka.gameObject.layer == 8, 1));
+        PoolManager.Pools["P"].Despawn(kuka);
+
+        // Reused twice under the dragon: it burns each time, for Moc twice (1 in all).
+        for (int i = 1; i <= 2; i++)
+        {
+            Assert.Same(kuka, Spawn("Prefab/LawaKuka", Dragon));
+            Do("wait 0.1");
+            Assert.Equal(life - i, PlayerManager.instance.Life);
+            PoolManager.Pools["P"].Despawn(kuka);
+        }
+        Assert.Empty(EngineLoop.Errors);
+    }
 }
