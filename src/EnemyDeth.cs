@@ -52,10 +52,11 @@ public class EnemyDeth : MonoBehaviour
 
 	void KrzykF(){
 		int krzycz;
-		// Never repeats the scream played last across all enemies, since KrzykId lives on Master.
+		// Never repeats the scream played last across all enemies, since KrzykId lives on Master,
+		// unless there is only one scream.
 		do{
 			krzycz = Random.Range (0,Krzyk.Length);
-		}while(krzycz == Master.instance.KrzykId);
+		}while(krzycz == Master.instance.KrzykId && Krzyk.Length > 1);
 		Master.instance.KrzykId = krzycz;
 		AudioManager.instance.Audio2S (Krzyk [krzycz], Random.Range (.88f, 1.22f), 1f);
 	}
