@@ -228,6 +228,7 @@ namespace UnityEngine
             {
                 if (m_Enabled == value) return;
                 m_Enabled = value;
+                if (!value && this is Collider2D c) Physics2D.EndContacts(c);
                 if (!destroyed && awoken && m_GameObject.activeInHierarchy)
                     EngineLoop.Call(this, value ? "OnEnable" : "OnDisable", null);
             }

@@ -247,10 +247,21 @@ namespace UnityEngine
         // Pairs overlapping after the last step, and whether each began as a trigger contact.
         static Dictionary<Pair, Contact> contacts = new Dictionary<Pair, Contact>();
 
+        // Contacts of colliders disabled since the last step: they end there, so a collider enabled
+        // again while it overlaps begins a new contact (enter again), as in Unity.
+        static List<Contact> endedByDisable = new List<Contact>();
+
         internal static void ResetState()
         {
             s_Gravity = DefaultGravity;
             contacts = new Dictionary<Pair, Contact>();
+            endedByDisable = new List<Contact>();
+        }
+
+        internal static void EndContacts(Collider2D c)
+        {
+            foreach (var kv in new List<KeyValuePair<Pair, Contact>>(contacts))
+                if (ReferenceEquals(kv.Value.A, c) || ReferenceEquals(kv.Value.B, c)) { contacts.Remove(kv.Key); endedByDisable.Add(kv.Value); }
         }
 
         public static Collider2D OverlapPoint(Vector2 point, int layerMask)
@@ -355,7 +366,8 @@ namespace UnityEngine
                 }
             }
 
-            var ended = new List<Contact>();
+            var ended = endedByDisable;
+            endedByDisable = new List<Contact>();
             foreach (var kv in contacts)
                 if (!now.ContainsKey(kv.Key)) ended.Add(kv.Value);
             contacts = now;
