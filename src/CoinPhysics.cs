@@ -12,13 +12,14 @@ public class CoinPhysics : MonoBehaviour {
 	public int KasaDoPRzekaz;
 
 	/// <summary>
-	/// Runs on every enable. Velocity and spin are cleared so a pooled coin carries nothing from
-	/// its last use, then it is launched at (200, 300).
+	/// Runs on every enable. Velocity, spin and the trigger are cleared so a pooled coin carries
+	/// nothing from its last use, then it is launched at (200, 300).
 	/// </summary>
 	void OnEnable()
 	{
 		trans = transform;
 		Przyciagaj = false;
+		GetComponent<Collider2D>().isTrigger = false;
 		GetComponent<Rigidbody2D>().velocity = Vector2.zero;
 		GetComponent<Rigidbody2D>().angularVelocity = 0;
 		Target = Master.instance.Player;

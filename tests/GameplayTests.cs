@@ -166,6 +166,20 @@ public class GameplayTests : EngineTest
         Assert.Empty(EngineLoop.Errors);
     }
 
+    [Fact]
+    public void ACoinPackSpawnedAgainFliesSolidForItsFirstMomentAsANewOneDoes()
+    {
+        StartRun();
+        Skimming();
+        Transform prefab = (Transform)Resources.Load("Prefab/Cpack1", typeof(Transform));
+        Transform pack = PoolManager.Pools["P"].Spawn(prefab, Kulka.instance.trans.position, Quaternion.identity);
+        Assert.False(pack.GetComponent<Collider2D>().isTrigger);
+        Assert.True(Until(() => !pack.gameObject.activeSelf, 4));
+        Assert.Same(pack, PoolManager.Pools["P"].Spawn(prefab, Kulka.instance.trans.position, Quaternion.identity));
+        Assert.False(pack.GetComponent<Collider2D>().isTrigger);
+        Assert.True(Until(() => pack.GetComponent<Collider2D>().isTrigger, 1));
+    }
+
     // ---- combos ----
 
     [Fact]
