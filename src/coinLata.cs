@@ -109,7 +109,8 @@ public class coinLata : MonoBehaviour
 		}
 		else if(Rodzaj == 1)
 		{
-			Kulka.instance.AddSpeed();
+			if(Kulka.instance != null)
+				Kulka.instance.AddSpeed();
 			AudioManager.instance.Audio2FromString("CoinColect", Master.instance.PiczCoin, 1);
 		}
 	}
