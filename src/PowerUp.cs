@@ -445,7 +445,6 @@ if (PlayerManager.instance.Life + 1 <= PlayerManager.instance.StartLife) {
 
 
 
-  GetComponent<Collider2D>().enabled=true;
 
 
   if(Rodzaj==6)
@@ -653,6 +652,7 @@ if (PlayerManager.instance.Life + 1 <= PlayerManager.instance.StartLife) {
 
 
 
+  GetComponent<Collider2D>().enabled=true;
 Usun();
 }
 

@@ -321,6 +321,21 @@ public class GameplayTests : EngineTest
     }
 
     [Fact]
+    public void ATransformationPickUpIsTakenOnceWhileItsPrefabLoads()
+    {
+        StartRun();
+        Skimming();
+        PickUpAhead(6);
+        Assert.True(Until(() => Kulka.instance != null && Kulka.instance.RodzajSmoka == 3, 4));
+        Do("wait 0.1");
+        // One burst sound: the pick-up's collider stays off while the prefab loads, so the player
+        // still over it does not take it again.
+        Assert.Single(AudioManager.instance.Audio4, a => a.GetComponent<AudioSource>().clip != null && a.GetComponent<AudioSource>().clip.name == "ExploIce");
+        Assert.Single(Live<Kulka>());
+        Assert.Empty(EngineLoop.Errors);
+    }
+
+    [Fact]
     public void ALifePickUpAddsOneLifeButNoMoreThanStartLife()
     {
         StartRun();
