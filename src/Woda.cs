@@ -33,14 +33,14 @@ public class Woda : MonoBehaviour
     }
     IEnumerator Start()
     {
-        // Created before wWodzie starts, because the loop reads it on its first step.
-        ListaRig = new List<Rigidbody2D>();
-        StartCoroutine(wWodzie());
-        yield return null;
         Plusk = Resources.Load("Prefab/Plusk", typeof(Transform)) as Transform;
         WodaS = new string[2];
         WodaS[0] = "woda1";
         WodaS[1] = "woda2";
+        // Created before wWodzie starts, because the loop reads it on its first step.
+        ListaRig = new List<Rigidbody2D>();
+        StartCoroutine(wWodzie());
+        yield return null;
         yield return null;
 
         

@@ -438,6 +438,23 @@ public class GameplayTests : EngineTest
         Assert.False(Child(beczka.transform, "Cala").gameObject.activeSelf);
     }
 
+    // ---- water ----
+
+    [Fact]
+    public void ABodyAlreadyInTheWaterWhenItsChunkLoadsIsListedAndSplashes()
+    {
+        StartRun();
+        Skimming();
+        // A bone lying where the next chunk's water will be (its local x 100..400, below its top).
+        Transform bone = PoolManager.Pools["P"].Spawn((Transform)Resources.Load("Prefab/Kosc1", typeof(Transform)), Master.instance.PozKoniec + new Vector3(250, -50, 0), Quaternion.identity);
+        UnityEngine.SceneManagement.SceneManager.LoadSceneAsync("W1_T_Z0_L0", UnityEngine.SceneManagement.LoadSceneMode.Additive);
+        Do("wait 0.1");
+        Woda woda = Live<Woda>().Single();
+        Assert.Contains(bone.GetComponent<Rigidbody2D>(), woda.ListaRig);
+        Assert.Equal(1, Spawned("Prefab/Plusk"));
+        Assert.Empty(EngineLoop.Errors);
+    }
+
     // ---- slow motion ----
 
     [Fact]
