@@ -212,14 +212,16 @@ public class Woda : MonoBehaviour
 						if (!ListaRig[i].gameObject.activeSelf)
 						{
 							ListaRig.Remove(ListaRig[i]);
+							i--;
 						}
 						// A body more than 200 above the surface (surface y 0, body y 250) is
 						// dropped and the camera's water flags are cleared.
-						if (hD < -200)
+						else if (hD < -200)
 						{
 							if (i < ListaRig.Count)
 							{
 								ListaRig.Remove(ListaRig[i]);
+								i--;
 								Camera_T.instance.wycentruj = false;
 								Camera_T.instance.Wwodzie = false;
 							}
@@ -231,6 +233,7 @@ public class Woda : MonoBehaviour
 						if (i < ListaRig.Count)
 						{
 							ListaRig.Remove(ListaRig[i]);
+							i--;
 						}
 					}
 				}
