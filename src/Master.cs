@@ -1915,9 +1915,9 @@ public class Master : MonoBehaviour
                 }
                 else
                 {
-                    // The loop index wraps to 0 after the last entry of the current world's
-                    // base-loop array.
-                    if (IdBazaLoop >= (World_BazaLoopLista[KtorySwiat(TempLewelExp)].Length - 1))
+                    // The loop index wraps to 0 after the last entry of the base-loop array of
+                    // the coming level's world (TempLewelExp + 1), the array it indexes below.
+                    if (IdBazaLoop >= (World_BazaLoopLista[KtorySwiat(TempLewelExp + 1)].Length - 1))
                     {
                         IdBazaLoop = 0;
                     }
