@@ -15,9 +15,9 @@ public class Kosc : MonoBehaviour
 		// A blood splat needs a layer 8 hit, blood enabled in Master, and a passed random chance.
 		if (other.gameObject.layer == 8 && Master.instance.Blood && ExtRandom<bool>.Chance(30, 80))
 		{
-			Transform original = ObiektyManager.instance.KrewSprite;
-			original.eulerAngles = new Vector3(0f, 0f, (float)UnityEngine.Random.Range(-360, 360));
-			PathologicalGames.PoolManager.Pools["P"].Spawn(original, base.transform.position, original.rotation);
+			Transform krew = ObiektyManager.instance.KrewSprite;
+			krew.eulerAngles = new Vector3(0f, 0f, UnityEngine.Random.Range(-360, 360));
+			PathologicalGames.PoolManager.Pools["P"].Spawn(krew, base.transform.position, krew.rotation);
 		}
 		// liczba caps how many impact sounds this bone plays; the default of 1 gives one.
 		if (this.liczba > 0)
