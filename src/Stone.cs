@@ -64,7 +64,7 @@ public class Stone : MonoBehaviour
 				Transform Kawalek = Resources.Load(Kawalki[u], typeof(Transform)) as Transform;
 				Transform kaw = PoolManager.Pools["P"].Spawn(Kawalek, KawalkiTrans[u].position, Quaternion.identity);
 				kaw.GetComponent<Rigidbody2D>().velocity = new Vector2(UnityEngine.Random.Range(-100, 100), UnityEngine.Random.Range(-100, 100));
-				kaw.GetComponent<Rigidbody2D>().angularVelocity = (float)UnityEngine.Random.Range(-100, 100);
+				kaw.GetComponent<Rigidbody2D>().angularVelocity = UnityEngine.Random.Range(-100, 100);
 			}
 		}
 	}
