@@ -13,7 +13,7 @@ public class Rocket : MonoBehaviour {
 		Rig = GetComponent<Rigidbody2D>();
 	}
 
-	bool btrue;
+	bool szybkiPowrot;
 
 	/// <summary>
 	/// Both branches start at -800; the coin flip only picks how fast it recovers.
@@ -23,12 +23,12 @@ public class Rocket : MonoBehaviour {
 		if(ExtRandom<bool>.SplitChance())
 		{
 			SpeedY = -800.0f;
-			btrue = false;
+			szybkiPowrot = false;
 		}
 		else
 		{
 			SpeedY = -800.0f;
-			btrue = true;
+			szybkiPowrot = true;
 		}
 	}
 	
@@ -39,7 +39,7 @@ public class Rocket : MonoBehaviour {
 	{
 		Rig.velocity = new Vector2(Speed, SpeedY);
 
-		if(btrue == false)
+		if(szybkiPowrot == false)
 		{
 			if(SpeedY < 0)
 				SpeedY += 1500.0f * Time.deltaTime;
