@@ -19,12 +19,12 @@ if(DataCR.instance.UgradeItems[4]>0)
 
 
 // Upgrade level times 10 feeds the roll; slot 4 serves Rodzaj 0, slot 3 Rodzaj 3.
-if(ExtRandom<bool>.Chance((int)(DataCR.instance.UgradeItems[4]*10), 90))
+if(ExtRandom<bool>.Chance(DataCR.instance.UgradeItems[4]*10, 90))
 {
-Transform KasaHead = PoolManager.Pools["P"].Spawn(ObiektyManager.instance.Bonusss, this.transform.position, Quaternion.identity);
+Transform Bonus = PoolManager.Pools["P"].Spawn(ObiektyManager.instance.Bonusss, this.transform.position, Quaternion.identity);
 
 		
-		PowerUp PoweUp = ((GameObject)KasaHead.gameObject).GetComponent<PowerUp>();
+		PowerUp PoweUp = Bonus.gameObject.GetComponent<PowerUp>();
 
 		Master.instance.PowerUpy.Add(PoweUp);
 	   // Set after Spawn, since OnEnable clears it; this pickup does not drift.
@@ -46,12 +46,12 @@ Transform KasaHead = PoolManager.Pools["P"].Spawn(ObiektyManager.instance.Bonuss
 if(DataCR.instance.UgradeItems[3]>0)
 {
 
-if(ExtRandom<bool>.Chance((int)(DataCR.instance.UgradeItems[3]*10), 90))
+if(ExtRandom<bool>.Chance(DataCR.instance.UgradeItems[3]*10, 90))
 {
-Transform KasaHead = PoolManager.Pools["P"].Spawn(ObiektyManager.instance.Bonusss, this.transform.position, Quaternion.identity);
+Transform Bonus = PoolManager.Pools["P"].Spawn(ObiektyManager.instance.Bonusss, this.transform.position, Quaternion.identity);
 
 		
-		PowerUp PoweUp = ((GameObject)KasaHead.gameObject).GetComponent<PowerUp>();
+		PowerUp PoweUp = Bonus.gameObject.GetComponent<PowerUp>();
 
 		Master.instance.PowerUpy.Add(PoweUp);
 		PoweUp.Statyczny=true;
