@@ -245,7 +245,7 @@ public class Ptak : MonoBehaviour
 		{
 			yield return new WaitForSeconds(3.0f);
 			
-			CzyPodZiem = (bool)Physics2D.OverlapPoint(trans.position, GroundLayer);
+			CzyPodZiem = Physics2D.OverlapPoint(trans.position, GroundLayer);
 
 			if(CzyPodZiem)
 				GoUp = true;
