@@ -65,8 +65,8 @@ public class End : MonoBehaviour
 
 	void StworzPrinc(){
 		Transform TObj = Resources.Load("Prefab/PrincesAnim", typeof(Transform)) as Transform;
-		GameObject Go = GameObject.Instantiate (TObj.gameObject);
-		AnimP = Go.GetComponent<Animator> ();
+		GameObject PrincesObj = GameObject.Instantiate (TObj.gameObject);
+		AnimP = PrincesObj.GetComponent<Animator> ();
 		AnimP.Play ("Stoi2", 0, 0);
 		AnimP.transform.parent = KontPrinc.transform;
 		AnimP.transform.localPosition = new Vector3(0,0,0);
@@ -481,7 +481,7 @@ public class End : MonoBehaviour
 
 				CoinLabel.text = value.ToString ();
 				// Shows the old total plus the counted coins, not the stored total.
-				int Total = (int)TotalCoinTemp + (int)value;
+				int Total = (int)TotalCoinTemp + value;
 				PlayerManager.instance.TotalCoinLabel.text = Total.ToString ();
 			}
 			CoinCountT = value;
