@@ -15,7 +15,7 @@ public class CoinMotio : MonoBehaviour {
 
 	public float Odl;
 	
-	float a;
+	float y;
 	float vel;
 	float x;
 	float vel2;
@@ -46,7 +46,7 @@ public class CoinMotio : MonoBehaviour {
 		skala2 = 0.4f;
 		TimeN = 0; 
 
-		a = transform.position.y;
+		y = transform.position.y;
 		x = transform.position.x;
 		temX = transform.position.x;
 		
@@ -80,12 +80,12 @@ public class CoinMotio : MonoBehaviour {
 
 		temX = Mathf.Lerp(trans.position.x, myScreenpoint.x, skala0);
 
-		a = Mathf.SmoothDamp(a, myScreenpoint.y + skala1, ref vel, skala2);
+		y = Mathf.SmoothDamp(y, myScreenpoint.y + skala1, ref vel, skala2);
 		x = Mathf.SmoothDamp(x, temX, ref vel2, skala2);
 
 		// Speed ramps as (4 + 70·t)·dt. After 1 s this is 74/60 ≈ 1.2 at 60 fps, which clamps to a
 		// full snap.
-		trans.position = Vector3.Lerp(trans.position, new Vector3(x, a, 0), (4 + TimeN)* Time.deltaTime);
+		trans.position = Vector3.Lerp(trans.position, new Vector3(x, y, 0), (4 + TimeN)* Time.deltaTime);
 		Odl = Vector2.Distance(trans.position, myScreenpoint);
 
 		if(Odl < 1)
