@@ -10,7 +10,7 @@ public class coinLata : MonoBehaviour
 
 	public float Odl;
 
-	float a;
+	float y;
 	float vel;
 	float x;
 	float vel2;
@@ -39,7 +39,7 @@ public class coinLata : MonoBehaviour
 		skala1 = 0f;
 		skala2 = 0.1f;
 		
-		a = transform.position.y;
+		y = transform.position.y;
 		x = transform.position.x;
 		temX = transform.position.x;
 		
@@ -84,12 +84,12 @@ public class coinLata : MonoBehaviour
 
 		temX = Mathf.Lerp(trans.position.x, newpos.x, skala0);
 
-		a = Mathf.SmoothDamp(a, newpos.y + skala1, ref vel, skala2);
+		y = Mathf.SmoothDamp(y, newpos.y + skala1, ref vel, skala2);
 		x = Mathf.SmoothDamp(x, temX, ref vel2, skala2);
 
 		// The blend factor grows with TimeN. After 1 s, TimeN is 100, and at 60 fps (10+100)/60 ≈
 		// 1.8, which Lerp clamps to 1, so the coin snaps onto the damped point.
-		trans.position = Vector3.Lerp(trans.position, new Vector3(x, a, 0), (10 + TimeN)* Time.deltaTime);
+		trans.position = Vector3.Lerp(trans.position, new Vector3(x, y, 0), (10 + TimeN)* Time.deltaTime);
 
 		//usuwanie monety:
 		Odl = Vector2.Distance(trans.position, newpos);
