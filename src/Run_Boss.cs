@@ -150,20 +150,18 @@ public class Run_Boss : MonoBehaviour
 			RigSpawnSetupSkr.Resetuj();
 
 			Transform trans = RigSpawnSetupSkr.transform.parent;
-			Vector3 ddef = Master.instance.Kamera2d.ViewportToWorldPoint(new Vector3(0.0f, 1.0f, 0.0f));
+			Vector3 tempPos = Master.instance.Kamera2d.ViewportToWorldPoint(new Vector3(0.0f, 1.0f, 0.0f));
 
-			bool bul = true;
+			bool szukaj = true;
 
-			Vector3 tempPos = ddef;
-
-			while(bul == true)
+			while(szukaj == true)
 			{
-				bool boool = (bool)Physics2D.OverlapPoint(tempPos, Ground);
+				bool wZiemi = Physics2D.OverlapPoint(tempPos, Ground);
 				
-				if(boool == true)
+				if(wZiemi == true)
 					tempPos = new Vector3(tempPos.x,tempPos.y + 100, tempPos.z);
-				if(boool == false)
-					bul = false;
+				if(wZiemi == false)
+					szukaj = false;
 			}
 
 			trans.position = new Vector3(tempPos.x, tempPos.y, trans.position.z);
@@ -178,9 +176,7 @@ public class Run_Boss : MonoBehaviour
 	{
 		while(true)
 		{
-			int loss = Random.Range(2, 8);
-
-			yield return new WaitForSeconds(loss);
+			yield return new WaitForSeconds(Random.Range(2, 8));
 
 			if(Dzwieki != null)
 				if(ExtRandom<int>.Chance(30, 70))
