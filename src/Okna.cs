@@ -12,7 +12,7 @@ public class Okna : MonoBehaviour {
 
 	public void OtworzOknoResetData () {
 		GameObject Okno = Resources.Load("Prefab/WindowResetD", typeof(GameObject)) as GameObject;
-		OknoTemp = (GameObject)Instantiate(Okno);
+		OknoTemp = Instantiate(Okno);
 		// Parented first, so the scale and position below are relative to AnchorCenter.
 		OknoTemp.transform.parent = Master.instance.AnchorCenter.transform;
 		// Starts at 0.01 scale and springs to full size over 0.8 s.
@@ -26,7 +26,7 @@ public class Okna : MonoBehaviour {
 
 	public void OtworzOknoExit () {
 		GameObject Okno = Resources.Load("Prefab/WindowExit", typeof(GameObject)) as GameObject;
-		OknoTemp = (GameObject)Instantiate(Okno);
+		OknoTemp = Instantiate(Okno);
 		OknoTemp.transform.parent = Master.instance.AnchorCenter.transform;
 		OknoTemp.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
 		OknoTemp.transform.localPosition = new Vector3(0, 0, 0);
@@ -37,7 +37,7 @@ public class Okna : MonoBehaviour {
 
 	public void OtworzCloudOkno () {
 		GameObject Okno = Resources.Load("Prefab/WindowCloudAnd", typeof(GameObject)) as GameObject;
-		OknoTemp = (GameObject)Instantiate(Okno);
+		OknoTemp = Instantiate(Okno);
 		OknoTemp.transform.parent = Master.instance.AnchorCenter.transform;
 		OknoTemp.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
 		OknoTemp.transform.localPosition = new Vector3(0, 0, 0);
@@ -51,7 +51,7 @@ public class Okna : MonoBehaviour {
 	/// </summary>
 	public void OtworzCloudOknoPodczGry () {
 		GameObject Okno = Resources.Load("Prefab/WindowCloudAnd", typeof(GameObject)) as GameObject;
-		OknoTemp = (GameObject)Instantiate(Okno);
+		OknoTemp = Instantiate(Okno);
 		OknoTemp.transform.parent = Master.instance.AnchorCenter.transform;
 		OknoTemp.transform.localScale = new Vector3(1f, 1f, 1f);
 		OknoTemp.transform.localPosition = new Vector3(0, 0, 0);
@@ -66,7 +66,7 @@ public class Okna : MonoBehaviour {
 		
 			
 			GameObject Okno = Resources.Load("Prefab/WindBrakKasy__", typeof(GameObject)) as GameObject;
-			OknoTemp = (GameObject)Instantiate(Okno);
+			OknoTemp = Instantiate(Okno);
 			OknoTemp.transform.parent = Master.instance.AnchorCenter.transform;
 			OknoTemp.transform.localScale = new Vector3(1f, 1f, 1f);
 			OknoTemp.transform.localPosition = new Vector3(0, 0, 0);
@@ -75,7 +75,7 @@ public class Okna : MonoBehaviour {
 	
 	public void OknoLanguafe () {
 		GameObject Okno = Resources.Load("Prefab/LangWindow", typeof(GameObject)) as GameObject;
-		OknoTemp = (GameObject)Instantiate(Okno);
+		OknoTemp = Instantiate(Okno);
 		OknoTemp.transform.parent = Master.instance.AnchorCenter.transform;
 		OknoTemp.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
 		OknoTemp.transform.localPosition = new Vector3(0, 0, 0);
@@ -86,7 +86,7 @@ public class Okna : MonoBehaviour {
 	
 	public void OknoZaMaloKasy () {
 		GameObject Okno = Resources.Load("Prefab/WindowBrakKasy", typeof(GameObject)) as GameObject;
-		OknoTemp = (GameObject)Instantiate(Okno);
+		OknoTemp = Instantiate(Okno);
 		OknoTemp.transform.parent = Master.instance.AnchorCenter.transform;
 		OknoTemp.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
 		OknoTemp.transform.localPosition = new Vector3(0, 0, 0);
@@ -116,7 +116,7 @@ public class Okna : MonoBehaviour {
 		}
 		
 		GameObject Okno = Resources.Load("Prefab/WindowBuyFullVersion", typeof(GameObject)) as GameObject;
-		OknoTemp = (GameObject)Instantiate(Okno);
+		OknoTemp = Instantiate(Okno);
 		OknoTemp.transform.parent = Master.instance.AnchorCenter.transform;
 		OknoTemp.transform.localPosition = new Vector3(0, 0, 0);
 		
