@@ -67,7 +67,7 @@ public class ItemStore : MonoBehaviour {
         {
             // Loaded by name, so ImageLoad must match a prefab under Resources/Prefab.
             GameObject asset = Resources.Load("Prefab/" + ImageLoad, typeof(GameObject)) as GameObject;
-            Image = Instantiate(asset, transform.position, Quaternion.identity) as GameObject;
+            Image = Instantiate(asset, transform.position, Quaternion.identity);
             Image.transform.parent = this.gameObject.transform;
             // Reset after parenting so the image takes the entry's own scale.
             Image.transform.localScale = Vector3.one;
@@ -452,13 +452,13 @@ public class ItemStore : MonoBehaviour {
 		// BackIn.
 		Go.defaultEaseType = GoEaseType.BackIn;
 		// Shrinks the entry to 0.8 over one second. Nothing here scales it back.
-		GoTween myTween = Go.to( transform, 1f, new GoTweenConfig().scale(new Vector3(0.8f,0.8f,0.8f),false) );
+		Go.to( transform, 1f, new GoTweenConfig().scale(new Vector3(0.8f,0.8f,0.8f),false) );
 	}
 
     void AnimFistaszka(int ktory)
     {
         Go.defaultEaseType = GoEaseType.BackIn;
-        GoTween myTween = Go.to(Store.instance.Fistaszki[ktory].transform, 1f, new GoTweenConfig().scale(new Vector3(1.8f, 1.8f, 1.8f), false));
+        Go.to(Store.instance.Fistaszki[ktory].transform, 1f, new GoTweenConfig().scale(new Vector3(1.8f, 1.8f, 1.8f), false));
     }
 
 	/// <summary>
@@ -529,7 +529,7 @@ public class ItemStore : MonoBehaviour {
             // then sets the scale back to 1 when the tween ends.
             Go.killAllTweensWithTarget(PlayerManager.instance.TotalCoinLabel.transform);
             Go.defaultEaseType = Go.defaultEaseType = GoEaseType.BackIn;
-            GoTween myTween = Go.to(PlayerManager.instance.TotalCoinLabel.transform, 0.8f, new GoTweenConfig().scale(new Vector3(1.5f, 1.5f, 1.5f), false).onComplete(c => { NaK(); }));
+            Go.to(PlayerManager.instance.TotalCoinLabel.transform, 0.8f, new GoTweenConfig().scale(new Vector3(1.5f, 1.5f, 1.5f), false).onComplete(c => { NaK(); }));
 
            
         // On Android, the not-enough-coins window opens only if no other window is open.
