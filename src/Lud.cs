@@ -51,7 +51,7 @@ public class Lud : MonoBehaviour {
 		foreach (Transform child in Poz) {
 			yield return null;
 
-			Transform nowyLud = PoolManager.Pools["P"].Spawn(DoSpamowania, child.position, Quaternion.identity) as Transform;
+			Transform nowyLud = PoolManager.Pools["P"].Spawn(DoSpamowania, child.position, Quaternion.identity);
 
 			Vector2 Dir = pozKol - new Vector2(nowyLud.position.x , nowyLud.position.y);
 
