@@ -43,10 +43,10 @@ public class CoinPhysics : MonoBehaviour {
 	{
 		if(Target != null && Przyciagaj)
 		{
-			Vector3 Dymy = Target.position - trans.position;
-			Dymy = Dymy.normalized;
+			Vector3 Kierunek = Target.position - trans.position;
+			Kierunek = Kierunek.normalized;
 
-			GetComponent<Rigidbody2D>().velocity = Vector2.Lerp(GetComponent<Rigidbody2D>().velocity, new Vector2(Dymy.x, Dymy.y) * 1600, 15 * Time.deltaTime);
+			GetComponent<Rigidbody2D>().velocity = Vector2.Lerp(GetComponent<Rigidbody2D>().velocity, new Vector2(Kierunek.x, Kierunek.y) * 1600, 15 * Time.deltaTime);
 
 			float distance = (Target.position - trans.position).magnitude;
 			// Collected within 35 units. The coins are added before Despawn.
