@@ -14,8 +14,8 @@ public class CzesciD : MonoBehaviour {
 
 	void Losuj()
 	{
-		foreach(tk2dSprite Sspraity in Sprity)
-			Sspraity.gameObject.SetActive(false);
+		foreach(tk2dSprite Sprajt in Sprity)
+			Sprajt.gameObject.SetActive(false);
 		
         // The integer Range excludes its upper bound, so every sprite can be picked. Sprity must
         // not be empty.
