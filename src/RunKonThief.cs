@@ -203,7 +203,6 @@ public class RunKonThief : MonoBehaviour
             //camera move back
             Go.defaultEaseType = GoEaseType.QuartInOut;
 
-            Vector3 Poz = Camera_T.instance.transform.position;
             float PrzesuniecieX = 280;
 
             Go.to(Camera_T.instance.gameObject.transform, 2.0f, new GoTweenConfig()
