@@ -142,9 +142,9 @@ public class Android : MonoBehaviour {
 	{
 		if(PlayGameServices.isSignedIn())
 		{
-		PlayGameServices.submitScore("YOUR_LEADERBOARD_ID_COINS", (long)DataCR.instance.CoinsRecord, string.Empty);
-		PlayGameServices.submitScore("YOUR_LEADERBOARD_ID_DISTANCE", (long)DataCR.instance.DistanceRecord, string.Empty);
-		PlayGameServices.submitScore("YOUR_LEADERBOARD_ID_LEVEL", (long)DataCR.instance.LevelExp, string.Empty);
+		PlayGameServices.submitScore("YOUR_LEADERBOARD_ID_COINS", DataCR.instance.CoinsRecord, string.Empty);
+		PlayGameServices.submitScore("YOUR_LEADERBOARD_ID_DISTANCE", DataCR.instance.DistanceRecord, string.Empty);
+		PlayGameServices.submitScore("YOUR_LEADERBOARD_ID_LEVEL", DataCR.instance.LevelExp, string.Empty);
 		}
 	}
 							
@@ -426,13 +426,7 @@ public class Android : MonoBehaviour {
 
 	public bool CzyJestReardAds() 
 	{
-			bool Gotowe = false;
-
-			var isReady = AdMobAndroid.isRewardBasedAdReady ();
-
-			Gotowe= isReady;
-
-			return Gotowe;
+			return AdMobAndroid.isRewardBasedAdReady ();
 	}
 
 	void interstitialDismissingScreenEvent()
