@@ -528,7 +528,7 @@ public class ItemStore : MonoBehaviour {
             // Old tweens on the label are killed first so repeated taps don't stack growth. NaK
             // then sets the scale back to 1 when the tween ends.
             Go.killAllTweensWithTarget(PlayerManager.instance.TotalCoinLabel.transform);
-            Go.defaultEaseType = Go.defaultEaseType = GoEaseType.BackIn;
+            Go.defaultEaseType = GoEaseType.BackIn;
             Go.to(PlayerManager.instance.TotalCoinLabel.transform, 0.8f, new GoTweenConfig().scale(new Vector3(1.5f, 1.5f, 1.5f), false).onComplete(c => { NaK(); }));
 
            
