@@ -118,20 +118,20 @@ public class Ludka : MonoBehaviour {
 		wAtaku = false;
 	}
 
-	public void AtakLucznik(int x)
+	public void AtakLucznik(int ktory)
 	{
-		Vector3 Poz = new Vector3(LudkiAnim[x].transform.position.x - 5 , LudkiAnim[x].transform.position.y, 0);
+		Vector3 Poz = new Vector3(LudkiAnim[ktory].transform.position.x - 5 , LudkiAnim[ktory].transform.position.y, 0);
 
-		Transform TransDymek = PoolManager.Pools["P"].Spawn (Nabuj, Poz, LudkiAnim[x].transform.rotation) as Transform;
+		Transform Strzala = PoolManager.Pools["P"].Spawn (Nabuj, Poz, LudkiAnim[ktory].transform.rotation);
 
 		// Volume is 100 over distance, capped at 1. A distance of 400 gives 0.25; zero gives
 		// infinity, which is then capped to 1.
-		float GlosCoFChina = 100f / ObiektyManager.instance.OdlegloscOdP (trans .position);
-		GlosCoFChina = GlosCoFChina > 1 ? 1 : GlosCoFChina;
+		float glosnosc = 100f / ObiektyManager.instance.OdlegloscOdP (trans .position);
+		glosnosc = glosnosc > 1 ? 1 : glosnosc;
 
-		AudioManager.instance.Audio1FromString("WhipFast", Random.Range (0.87f, 1.34f), GlosCoFChina);
+		AudioManager.instance.Audio1FromString("WhipFast", Random.Range (0.87f, 1.34f), glosnosc);
 		// Arrow speed grows with distance: at 300 away, x is -200 and y is 280.
-		TransDymek.GetComponent<Rigidbody2D>().velocity = new Vector2(-1*(50+(ObiektyManager.instance.OdlegloscOdP(trans.position) / 2)), 280);
+		Strzala.GetComponent<Rigidbody2D>().velocity = new Vector2(-1*(50+(ObiektyManager.instance.OdlegloscOdP(trans.position) / 2)), 280);
 	}
 
 
@@ -217,7 +217,6 @@ public class Ludka : MonoBehaviour {
 		
 		if(input != 0){
 		
-			float oldVal = GetComponent<Rigidbody2D>().angularVelocity;
 			GetComponent<Rigidbody2D>().angularVelocity += -input * AngleForce;
 		
 		}
@@ -230,11 +229,11 @@ public class Ludka : MonoBehaviour {
 		// Zabity blocks a second drill-through. The ball's velocity gives the throw direction.
 		if (other.gameObject.layer == 1 && other.tag != "G" && Kulka.instance.PodZiemiaOld && !Zabity) {
 			
-			Vector3 PozPocisku = new Vector3 (Kulka.instance.GetComponent<Rigidbody2D> ().velocity.x, Kulka.instance.GetComponent<Rigidbody2D> ().velocity.y, 0);
+			Vector3 kierunek = new Vector3 (Kulka.instance.GetComponent<Rigidbody2D> ().velocity.x, Kulka.instance.GetComponent<Rigidbody2D> ().velocity.y, 0);
 
-			PozPocisku = PozPocisku.normalized;
+			kierunek = kierunek.normalized;
 
-			StartCoroutine (Przewiercony (PozPocisku));
+			StartCoroutine (Przewiercony (kierunek));
 
 		}
 
@@ -256,8 +255,8 @@ public class Ludka : MonoBehaviour {
 			}
 			else if (other.gameObject.tag=="G") {
 				
-				Transform DymekP = Resources.Load ("Prefab/Cpack2", typeof(Transform)) as Transform;
-				Transform TransDymek = PoolManager.Pools["P"].Spawn (DymekP, transform.position, Quaternion.identity) as Transform;
+				Transform Cpak = Resources.Load ("Prefab/Cpack2", typeof(Transform)) as Transform;
+				PoolManager.Pools["P"].Spawn (Cpak, transform.position, Quaternion.identity);
 
 				Explo ();
 
@@ -334,15 +333,15 @@ public class Ludka : MonoBehaviour {
 		PoolManager.Pools["P"].Spawn(ObiektyManager.instance.PartiklePExplo, transform.position, Quaternion.identity);
 		Master.instance.PartDymKol = Color.white;
 
-		Transform nowyGorny = PoolManager.Pools["P"].Spawn (Skrawki, transform.position, Quaternion.identity) as Transform;
+		Transform nowyGorny = PoolManager.Pools["P"].Spawn (Skrawki, transform.position, Quaternion.identity);
 		nowyGorny.GetComponent<Rigidbody2D>().velocity = new Vector2 (Random.Range (-10, 200), Random.Range (500, 600));
 		nowyGorny.GetComponent<Rigidbody2D> ().angularVelocity = Random.Range (-300, 300);
 
-		Transform nowyLewy = PoolManager.Pools["P"].Spawn (SkrawkiP, new Vector3 (transform.position.x - 40, transform.position.y, transform.position.z), Quaternion.identity) as Transform;
+		Transform nowyLewy = PoolManager.Pools["P"].Spawn (SkrawkiP, new Vector3 (transform.position.x - 40, transform.position.y, transform.position.z), Quaternion.identity);
 		nowyLewy.GetComponent<Rigidbody2D>().velocity = new Vector2 (Random.Range (-10, 10), Random.Range (0, 200));
 		nowyLewy.GetComponent<Rigidbody2D> ().angularVelocity = Random.Range (-300, 300);
 
-		Transform nowyPrawy = PoolManager.Pools["P"].Spawn (SkrawkiK, new Vector3 (transform.position.x + 60, transform.position.y, transform.position.z), Quaternion.identity) as Transform;
+		Transform nowyPrawy = PoolManager.Pools["P"].Spawn (SkrawkiK, new Vector3 (transform.position.x + 60, transform.position.y, transform.position.z), Quaternion.identity);
 		nowyPrawy.GetComponent<Rigidbody2D>().velocity = new Vector2 (Random.Range (-10, 50), Random.Range (0, 200));
 		nowyPrawy.GetComponent<Rigidbody2D> ().angularVelocity = Random.Range (-300, 300);
 
