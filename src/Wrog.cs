@@ -312,8 +312,7 @@ public class Wrog : MonoBehaviour
 			Speed = Random.Range(120, 250);
 			
 			while(StateId == 4){
-				float rand = Random.Range(8, 15);
-				yield return new WaitForSeconds(rand);
+				yield return new WaitForSeconds(Random.Range(8, 15));
 			}
 		}
 		
@@ -407,14 +406,14 @@ public class Wrog : MonoBehaviour
 				Speed = MaxSpeed+Random.Range(-20, 20);
 			}
 			
-			// Grows by 0.1 each pass, so the factor 1.1-liczba shrinks: 0.8 on the fourth pass.
+			// Grows by 0.1 each pass, so the factor 1.1-spowolnienie shrinks: 0.8 on the fourth pass.
 			// From the twelfth pass it is negative, which makes Speed negative and turns the enemy
 			// left.
-			float liczba = 0;
+			float spowolnienie = 0;
 			
 			while (StateId == 6 && !PodWoda) {
 				if (Master.instance.OldVel < MaxSpeed) {
-					Speed = Master.instance.OldVel*(1.1f-liczba);
+					Speed = Master.instance.OldVel*(1.1f-spowolnienie);
 				}	
 				else {
 					Speed = MaxSpeed+Random.Range(-20, 20);
@@ -473,12 +472,12 @@ public class Wrog : MonoBehaviour
 					Anim.Play("Atack_GdyStoi");
 					yield return new WaitForSeconds(1f);
 					Kierunek = 1;
-					Speed = Random.Range(100, 200)*(1.1f-liczba);
+					Speed = Random.Range(100, 200)*(1.1f-spowolnienie);
 				}
 				
 				Anim.Play("Atack");
 
-				Speed = Master.instance.OldVel*(1f-liczba);
+				Speed = Master.instance.OldVel*(1f-spowolnienie);
 				
 				yield return new WaitForSeconds(1.5f);
 				
@@ -492,14 +491,14 @@ public class Wrog : MonoBehaviour
 					yield return new WaitForSeconds(2.5f);
 				}
 				if (Master.instance.OldVel < MaxSpeed) {
-					Speed = Master.instance.OldVel*(1.1f-liczba);
+					Speed = Master.instance.OldVel*(1.1f-spowolnienie);
 				}
 				else {
 					Speed = MaxSpeed+Random.Range(-20, 20);
 				}
 				yield return new WaitForSeconds(1.5f);
 				
-				liczba+=0.1f;
+				spowolnienie+=0.1f;
 			}
 			if (PodWoda) {
 				// Never exits. Once under water the enemy only wanders at 50–150 until the object
@@ -556,8 +555,6 @@ public class Wrog : MonoBehaviour
 				else {
 					Speed = MaxSpeed+Random.Range(-20, 20);
 				}
-				
-				int Odll = 500;
 				
 				while(true) {
 					Vector2 NAEkranie = Master.instance.Kamera2d.WorldToScreenPoint(trans.position);
@@ -669,16 +666,16 @@ public class Wrog : MonoBehaviour
 			
 			wektor = Kulka.instance.WagonLista[2].transform.position - trans.position;
 			wektor = -wektor.normalized;
-			Vector2 LC = new Vector2(wektor.x * 1f, (Mathf.Abs(wektor.y))) * (Master.instance.OldVel*2f);
-			wektor = new Vector3(LC.x, LC.y, 0);
+			Vector2 predkosc = new Vector2(wektor.x * 1f, (Mathf.Abs(wektor.y))) * (Master.instance.OldVel*2f);
+			wektor = new Vector3(predkosc.x, predkosc.y, 0);
 			
 			Zabij();
 		}
 		else if (other.gameObject.layer == 22) {
 			wektor = other.transform.position - trans.position;
 			wektor = -wektor.normalized;
-			Vector2 LC = new Vector2(wektor.x, (Mathf.Abs(wektor.y*2))) * 300;
-			wektor = new Vector3(LC.x, LC.y, 0);
+			Vector2 predkosc = new Vector2(wektor.x, (Mathf.Abs(wektor.y*2))) * 300;
+			wektor = new Vector3(predkosc.x, predkosc.y, 0);
 			Zabij();
 		}
 		
@@ -692,8 +689,8 @@ public class Wrog : MonoBehaviour
 				wektor = other.transform.position - trans.position;
 				wektor = -wektor.normalized;
 				// Mostly horizontal knockback: away x 0.5 gives (2.5,5)×70 = (175,350).
-				Vector2 LC = new Vector2(wektor.x*5, 5) * 70;
-				wektor = new Vector3(LC.x, LC.y, 0);
+				Vector2 predkosc = new Vector2(wektor.x*5, 5) * 70;
+				wektor = new Vector3(predkosc.x, predkosc.y, 0);
 				Zabij();
 			}
 		}
@@ -748,12 +745,12 @@ public class Wrog : MonoBehaviour
 		
 		PoolManager.Pools["P"].Despawn(trans);
 		
-		Transform FJ = PoolManager.Pools["P"].Spawn(RycerzDeth, trans.position, trans.rotation);
+		Transform trup = PoolManager.Pools["P"].Spawn(RycerzDeth, trans.position, trans.rotation);
 		
-		FJ.GetComponent<Rigidbody2D>().angularVelocity = 0;
+		trup.GetComponent<Rigidbody2D>().angularVelocity = 0;
 		
 		// The corpse gets wektor as its velocity, so wektor must be set before Zabij.
-		FJ.GetComponent<Rigidbody2D>().velocity = wektor;
+		trup.GetComponent<Rigidbody2D>().velocity = wektor;
 	}
 	
 	public void Usun() {
@@ -771,9 +768,9 @@ public class Wrog : MonoBehaviour
 		
 		Transform Obj = PoolManager.Pools["P"].Spawn(Nabuj, WluczniaKont.position, WluczniaKont.rotation);
 		
-		float a = 100/ObiektyManager.instance.OdlegloscOdP(trans.position);
-		a=a>1f?1f:a;
-		AudioManager.instance.Audio1FromString(DzwiekStrzalu, Random.Range(0.87f, 1.34f), a);
+		float glosnosc = 100/ObiektyManager.instance.OdlegloscOdP(trans.position);
+		glosnosc=glosnosc>1f?1f:glosnosc;
+		AudioManager.instance.Audio1FromString(DzwiekStrzalu, Random.Range(0.87f, 1.34f), glosnosc);
 		
 		// The x sign follows the facing. The held weapon is hidden until the next OnEnable.
 		Obj.GetComponent<Rigidbody2D>().velocity = new Vector2(Kierunek*NabujForceX, NabujForceY);
@@ -793,9 +790,9 @@ public class Wrog : MonoBehaviour
 	public void AtakLucznik() {
 		Transform Obj = PoolManager.Pools["P"].Spawn(Nabuj, WluczniaKont.position, WluczniaKont.rotation);
 		
-		float a = 100/ObiektyManager.instance.OdlegloscOdP(trans.position);
-		a=a>1f?1f:a;
-		AudioManager.instance.Audio1FromString(DzwiekStrzalu, Random.Range(0.87f, 1.34f), a);
+		float glosnosc = 100/ObiektyManager.instance.OdlegloscOdP(trans.position);
+		glosnosc=glosnosc>1f?1f:glosnosc;
+		AudioManager.instance.Audio1FromString(DzwiekStrzalu, Random.Range(0.87f, 1.34f), glosnosc);
 		
 		// Adds half the distance to x, so farther targets get faster shots: 400 away adds 200. Y
 		// is fixed at 280, not NabujForceY.
@@ -812,8 +809,8 @@ public class Wrog : MonoBehaviour
 	}
 	
 	public void Okrzyk() {
-		float a = 100/ObiektyManager.instance.OdlegloscOdP(trans.position);
-		a=a>1f?1f:a;
-		AudioManager.instance.Audio3FromString(ChargeA[Random.Range(0, ChargeA.Length)], Random.Range(0.89f, 1.12f), a);
+		float glosnosc = 100/ObiektyManager.instance.OdlegloscOdP(trans.position);
+		glosnosc=glosnosc>1f?1f:glosnosc;
+		AudioManager.instance.Audio3FromString(ChargeA[Random.Range(0, ChargeA.Length)], Random.Range(0.89f, 1.12f), glosnosc);
 	}
 }
