@@ -169,15 +169,15 @@ public class Wlucznia : MonoBehaviour {
                         PlayerManager.instance.Life -= Moc;
                         Camera_T.instance.Shake(0.5f, 5);
                     }
-                    Vector3 casper = other.gameObject.transform.position - trans.position;
+                    Vector3 kierunek = other.gameObject.transform.position - trans.position;
 
-                    casper = casper.normalized;
+                    kierunek = kierunek.normalized;
 
                     if (Kulka.instance != null)
                     {
                         // The knockback impulse is always -30 horizontally. Its vertical part is
                         // 100 times the y of the direction toward the player.
-                        Kulka.instance.GetComponent<Rigidbody2D>().AddForce(new Vector2(-0.3f, casper.y) * 100, ForceMode2D.Impulse);
+                        Kulka.instance.GetComponent<Rigidbody2D>().AddForce(new Vector2(-0.3f, kierunek.y) * 100, ForceMode2D.Impulse);
                     }
                     if (Topur)
                     {
@@ -187,9 +187,8 @@ public class Wlucznia : MonoBehaviour {
                     }
                     if (Butelka)
                     {
-                        UnityEngine.Object gold = Resources.Load("Prefab/Expl", typeof(Transform));
-                        Transform bottle = gold as Transform;
-                        PoolManager.Pools["P"].Spawn(bottle, transform.position, Quaternion.identity);
+                        Transform wybuch = Resources.Load("Prefab/Expl", typeof(Transform)) as Transform;
+                        PoolManager.Pools["P"].Spawn(wybuch, transform.position, Quaternion.identity);
                         WlaczPartikle();
                     }
                     if (Kulka.instance.Rozwalacz)
