@@ -170,8 +170,8 @@ public class StatekCar : MonoBehaviour
 				Zabij();
 			}
 			else if (other.gameObject.tag == "G"){
-				Transform X = Resources.Load("Prefab/Cpack2", typeof(Transform)) as Transform;
-				PoolManager.Pools["P"].Spawn(X, transform.position, Quaternion.identity);
+				Transform Cpak = Resources.Load("Prefab/Cpack2", typeof(Transform)) as Transform;
+				PoolManager.Pools["P"].Spawn(Cpak, transform.position, Quaternion.identity);
 				if (Life > 0){
 					Explo();
 					Zabij();
@@ -233,16 +233,16 @@ public class StatekCar : MonoBehaviour
 		Master.instance.PartDymKol = Color.white;
 		Transform skr = PoolManager.Pools["P"].Spawn(Skrawki, transform.position, Quaternion.identity);
 		skr.GetComponent<Rigidbody2D>().velocity = new Vector2(UnityEngine.Random.Range(-10, 200), UnityEngine.Random.Range(500, 600));
-		skr.GetComponent<Rigidbody2D>().angularVelocity = (float)UnityEngine.Random.Range(-300, 300);
+		skr.GetComponent<Rigidbody2D>().angularVelocity = UnityEngine.Random.Range(-300, 300);
 
 		// Three debris pieces at x offsets 0, -40 and +60, each with random velocity and spin.
 		Transform skrP = PoolManager.Pools["P"].Spawn(SkrawkiP, new Vector3(transform.position.x - 40, transform.position.y, transform.position.z), Quaternion.identity);
 		skrP.GetComponent<Rigidbody2D>().velocity = new Vector2(UnityEngine.Random.Range(-10, 10), UnityEngine.Random.Range(0, 200));
-		skrP.GetComponent<Rigidbody2D>().angularVelocity = (float)UnityEngine.Random.Range(-300, 300);
+		skrP.GetComponent<Rigidbody2D>().angularVelocity = UnityEngine.Random.Range(-300, 300);
 	
 		Transform skrK = PoolManager.Pools["P"].Spawn(SkrawkiK, new Vector3(transform.position.x + 60, transform.position.y, transform.position.z), Quaternion.identity);
 		skrK.GetComponent<Rigidbody2D>().velocity = new Vector2(UnityEngine.Random.Range(-10, 50), UnityEngine.Random.Range(0, 200));
-		skrK.GetComponent<Rigidbody2D>().angularVelocity = (float)UnityEngine.Random.Range(-300, 300);
+		skrK.GetComponent<Rigidbody2D>().angularVelocity = UnityEngine.Random.Range(-300, 300);
 
 		Master.instance.PartKol = Color.yellow;
 		Master.instance.PartSize = 220;
