@@ -75,9 +75,9 @@ public class OnTrigRozw : MonoBehaviour {
 								// is loaded from "Prefab/" plus the name.
 								for (int i = 0; i < Odlamki.Length; i++ ) {
 										string NazwaPath = "Prefab/"+Odlamki[i];
-										var Path = Resources.Load(NazwaPath, typeof(Transform)) as Transform;
+										var PrefabOdlamka = Resources.Load(NazwaPath, typeof(Transform)) as Transform;
 										
-										Transform Odlam =  PoolManager.Pools["P"].Spawn(Path, OdlamkiPoz[i].transform.position, Quaternion.identity );
+										Transform Odlam =  PoolManager.Pools["P"].Spawn(PrefabOdlamka, OdlamkiPoz[i].transform.position, Quaternion.identity );
 										
 										// Debris flies away from the object that hit.
 										Vector3 Diff = OdlamkiPoz[i].transform.position - other.gameObject.transform.position;
