@@ -37,9 +37,9 @@ public class owcaSound : MonoBehaviour {
 					lastIdDzw = wybrany;
 
 				// Entries in Klipy are Resources paths.
-				AudioClip Path = Resources.Load(Klipy[wybrany], typeof(AudioClip)) as AudioClip;
+				AudioClip klip = Resources.Load(Klipy[wybrany], typeof(AudioClip)) as AudioClip;
 
-					GetComponent<AudioSource>().clip = Path;
+					GetComponent<AudioSource>().clip = klip;
 
 					GetComponent<AudioSource>().pitch = Random.Range(0.89f,1.22f);
 
