@@ -41,15 +41,15 @@ public class Score : MonoBehaviour {
 
     IEnumerator KoniecE()
     {
-        int Liczba = 30;
+        int klatki = 30;
 
         // Eases toward a point 50 units up for 30 frames, then despawns. At 60 fps each step
         // covers 2.5%, about 27 units in all.
-        while (Liczba > 0)
+        while (klatki > 0)
         {
             trans.position = Vector3.Lerp(trans.position, new Vector3(Target.x, Target.y + 50, 0), (1.5F) * Time.deltaTime);
             yield return new WaitForEndOfFrame();
-            Liczba--;
+            klatki--;
         }
 
         PoolManager.Pools["GUI"].Despawn(trans);
