@@ -348,7 +348,7 @@ public class Teren : MonoBehaviour
                     {
                         Transform RycerzTemp = Resources.Load("Prefab/Rycerz", typeof(Transform)) as Transform;
                         Vector3 StartPoz = SpamerRycerz.position;
-                        Transform NewWrog = (Transform)PathologicalGames.PoolManager.Pools["P"].Spawn(RycerzTemp, new Vector3(StartPoz.x + Random.Range(-80.34f, 80.45f), StartPoz.y, StartPoz.z), Quaternion.identity);
+                        Transform NewWrog = PathologicalGames.PoolManager.Pools["P"].Spawn(RycerzTemp, new Vector3(StartPoz.x + Random.Range(-80.34f, 80.45f), StartPoz.y, StartPoz.z), Quaternion.identity);
                         Master.instance.Wrogowie.Add(NewWrog);
                         Master.instance.VelLabel.text = Master.instance.Wrogowie.Count.ToString();
                     }
@@ -361,7 +361,7 @@ public class Teren : MonoBehaviour
                         for (int z = 0; z < 3; z++)
                         {
                             yield return new WaitForSeconds(0.1f);
-                            Transform NewWrog = (Transform)PathologicalGames.PoolManager.Pools["P"].Spawn(RycerzTemp, new Vector3(StartPoz.x + Random.Range(-110.34f, 120.45f), StartPoz.y, StartPoz.z), Quaternion.identity);
+                            Transform NewWrog = PathologicalGames.PoolManager.Pools["P"].Spawn(RycerzTemp, new Vector3(StartPoz.x + Random.Range(-110.34f, 120.45f), StartPoz.y, StartPoz.z), Quaternion.identity);
                             Master.instance.Wrogowie.Add(NewWrog);
                             Master.instance.VelLabel.text = Master.instance.Wrogowie.Count.ToString();
                         }
@@ -376,7 +376,7 @@ public class Teren : MonoBehaviour
                 {
                     Transform LucznikTemp = Resources.Load("Prefab/Lucznik", typeof(Transform)) as Transform;
                     yield return new WaitForSeconds(0.1f);
-                    Transform NewWrog = (Transform)PathologicalGames.PoolManager.Pools["P"].Spawn(LucznikTemp, new Vector3(LucznikSpamer.position.x + Random.Range(-80.34f, 80.45f), LucznikSpamer.position.y, LucznikSpamer.position.z), LucznikSpamer.rotation);
+                    Transform NewWrog = PathologicalGames.PoolManager.Pools["P"].Spawn(LucznikTemp, new Vector3(LucznikSpamer.position.x + Random.Range(-80.34f, 80.45f), LucznikSpamer.position.y, LucznikSpamer.position.z), LucznikSpamer.rotation);
                     Master.instance.Wrogowie.Add(NewWrog);
                 }
 
@@ -384,7 +384,7 @@ public class Teren : MonoBehaviour
                 {
                     Transform TarczownikTemp = Resources.Load("Prefab/Tarczownik", typeof(Transform)) as Transform;
                     yield return new WaitForSeconds(0.1f);
-                    Transform NewWrog = (Transform)PathologicalGames.PoolManager.Pools["P"].Spawn(TarczownikTemp, new Vector3(TarczownikSpamer.position.x + Random.Range(-80.34f, 80.45f), TarczownikSpamer.position.y, TarczownikSpamer.position.z), TarczownikSpamer.rotation);
+                    Transform NewWrog = PathologicalGames.PoolManager.Pools["P"].Spawn(TarczownikTemp, new Vector3(TarczownikSpamer.position.x + Random.Range(-80.34f, 80.45f), TarczownikSpamer.position.y, TarczownikSpamer.position.z), TarczownikSpamer.rotation);
                     Master.instance.Wrogowie.Add(NewWrog);
                 }
 
@@ -394,21 +394,21 @@ public class Teren : MonoBehaviour
                     Transform SpartanTemp = Resources.Load("Prefab/RycerzSpartan", typeof(Transform)) as Transform;
 
                     yield return new WaitForSeconds(0.1f);
-                    Transform NewWrog = (Transform)PathologicalGames.PoolManager.Pools["P"].Spawn(SpartanTemp, new Vector3(SpamerSpartan.position.x + Random.Range(-80.34f, 80.45f), SpamerSpartan.position.y, SpamerSpartan.position.z), SpamerSpartan.rotation);
+                    Transform NewWrog = PathologicalGames.PoolManager.Pools["P"].Spawn(SpartanTemp, new Vector3(SpamerSpartan.position.x + Random.Range(-80.34f, 80.45f), SpamerSpartan.position.y, SpamerSpartan.position.z), SpamerSpartan.rotation);
                     Master.instance.Wrogowie.Add(NewWrog);
 
                     
 
                     yield return new WaitForSeconds(0.1f);
-                    NewWrog = (Transform)PathologicalGames.PoolManager.Pools["P"].Spawn(SpartanTemp, new Vector3(SpamerSpartan.position.x + Random.Range(-80.34f, 80.45f), SpamerSpartan.position.y, SpamerSpartan.position.z), SpamerSpartan.rotation);
+                    NewWrog = PathologicalGames.PoolManager.Pools["P"].Spawn(SpartanTemp, new Vector3(SpamerSpartan.position.x + Random.Range(-80.34f, 80.45f), SpamerSpartan.position.y, SpamerSpartan.position.z), SpamerSpartan.rotation);
                     Master.instance.Wrogowie.Add(NewWrog);
 
                     yield return new WaitForSeconds(0.1f);
-                    NewWrog = (Transform)PathologicalGames.PoolManager.Pools["P"].Spawn(SpartanTemp, new Vector3(SpamerSpartan.position.x + Random.Range(-80.34f, 80.45f), SpamerSpartan.position.y, SpamerSpartan.position.z), SpamerSpartan.rotation);
+                    NewWrog = PathologicalGames.PoolManager.Pools["P"].Spawn(SpartanTemp, new Vector3(SpamerSpartan.position.x + Random.Range(-80.34f, 80.45f), SpamerSpartan.position.y, SpamerSpartan.position.z), SpamerSpartan.rotation);
                     Master.instance.Wrogowie.Add(NewWrog);
 
                     yield return new WaitForSeconds(0.1f);
-                    NewWrog = (Transform)PathologicalGames.PoolManager.Pools["P"].Spawn(SpartanTemp, new Vector3(SpamerSpartan.position.x + Random.Range(-80.34f, 80.45f), SpamerSpartan.position.y, SpamerSpartan.position.z), SpamerSpartan.rotation);
+                    NewWrog = PathologicalGames.PoolManager.Pools["P"].Spawn(SpartanTemp, new Vector3(SpamerSpartan.position.x + Random.Range(-80.34f, 80.45f), SpamerSpartan.position.y, SpamerSpartan.position.z), SpamerSpartan.rotation);
                     Master.instance.Wrogowie.Add(NewWrog);
                 }
 
@@ -416,7 +416,7 @@ public class Teren : MonoBehaviour
                 {
                     Transform LucznikTemp = Resources.Load("Prefab/Pirat1", typeof(Transform)) as Transform;
                     yield return new WaitForSeconds(0.1f);
-                    Transform NewWrog = (Transform)PathologicalGames.PoolManager.Pools["P"].Spawn(LucznikTemp, new Vector3(SpamerPirat1.position.x + Random.Range(-80.34f, 80.45f), SpamerPirat1.position.y, SpamerPirat1.position.z), SpamerPirat1.rotation);
+                    Transform NewWrog = PathologicalGames.PoolManager.Pools["P"].Spawn(LucznikTemp, new Vector3(SpamerPirat1.position.x + Random.Range(-80.34f, 80.45f), SpamerPirat1.position.y, SpamerPirat1.position.z), SpamerPirat1.rotation);
                     Master.instance.Wrogowie.Add(NewWrog);
                 }
 
@@ -424,7 +424,7 @@ public class Teren : MonoBehaviour
                 {
                     Transform LucznikTemp = Resources.Load("Prefab/Pirat2", typeof(Transform)) as Transform;
                     yield return new WaitForSeconds(0.1f);
-                    Transform NewWrog = (Transform)PathologicalGames.PoolManager.Pools["P"].Spawn(LucznikTemp, new Vector3(SpamerPirat2.position.x + Random.Range(-80.34f, 80.45f), SpamerPirat2.position.y, SpamerPirat2.position.z), SpamerPirat2.rotation);
+                    Transform NewWrog = PathologicalGames.PoolManager.Pools["P"].Spawn(LucznikTemp, new Vector3(SpamerPirat2.position.x + Random.Range(-80.34f, 80.45f), SpamerPirat2.position.y, SpamerPirat2.position.z), SpamerPirat2.rotation);
                     Master.instance.Wrogowie.Add(NewWrog);
                 }
 
@@ -432,7 +432,7 @@ public class Teren : MonoBehaviour
                 {
                     Transform LucznikTemp = Resources.Load("Prefab/Pirat3", typeof(Transform)) as Transform;
                     yield return new WaitForSeconds(0.1f);
-                    Transform NewWrog = (Transform)PathologicalGames.PoolManager.Pools["P"].Spawn(LucznikTemp, new Vector3(SpamerPirat3.position.x + Random.Range(-80.34f, 80.45f), SpamerPirat3.position.y, SpamerPirat3.position.z), SpamerPirat3.rotation);
+                    Transform NewWrog = PathologicalGames.PoolManager.Pools["P"].Spawn(LucznikTemp, new Vector3(SpamerPirat3.position.x + Random.Range(-80.34f, 80.45f), SpamerPirat3.position.y, SpamerPirat3.position.z), SpamerPirat3.rotation);
                     Master.instance.Wrogowie.Add(NewWrog);
                 }
             }
@@ -442,14 +442,14 @@ public class Teren : MonoBehaviour
         if (KonRyc1Spam != null && Master.instance.WrogNaKoniu.Count < 3 && Master.instance.TempLewelExp > 5)
         {
             Transform KonRycTemp1 = Resources.Load("Prefab/KonRyc1", typeof(Transform)) as Transform;
-            Transform NewWrog = (Transform)PathologicalGames.PoolManager.Pools["P"].Spawn(KonRycTemp1, new Vector3(KonRyc1Spam.position.x, KonRyc1Spam.position.y, -10f), KonRyc1Spam.rotation);
+            Transform NewWrog = PathologicalGames.PoolManager.Pools["P"].Spawn(KonRycTemp1, new Vector3(KonRyc1Spam.position.x, KonRyc1Spam.position.y, -10f), KonRyc1Spam.rotation);
             Master.instance.WrogNaKoniu.Add(NewWrog);
         }
         yield return null;
         if (SlonSpam != null && Master.instance.WrogNaKoniu.Count < 3 && Master.instance.TempLewelExp > 5)
         {
             Transform SlonTemp1 = Resources.Load("Prefab/KonSlon", typeof(Transform)) as Transform;
-            Transform NewWrog = (Transform)PathologicalGames.PoolManager.Pools["P"].Spawn(SlonTemp1, new Vector3(SlonSpam.position.x, SlonSpam.position.y, -10f), SlonSpam.rotation);
+            Transform NewWrog = PathologicalGames.PoolManager.Pools["P"].Spawn(SlonTemp1, new Vector3(SlonSpam.position.x, SlonSpam.position.y, -10f), SlonSpam.rotation);
             Master.instance.WrogNaKoniu.Add(NewWrog);
         }
 
@@ -470,7 +470,7 @@ public class Teren : MonoBehaviour
 
 
             
-            Transform NewWrog = (Transform)PathologicalGames.PoolManager.Pools["P"].Spawn(WozTemp1, new Vector3(WozSpamer.position.x, WozSpamer.position.y, -10f), WozSpamer.rotation);
+            Transform NewWrog = PathologicalGames.PoolManager.Pools["P"].Spawn(WozTemp1, new Vector3(WozSpamer.position.x, WozSpamer.position.y, -10f), WozSpamer.rotation);
             Master.instance.Wozy.Add(NewWrog);
         }
 
@@ -481,7 +481,7 @@ public class Teren : MonoBehaviour
         if (WozLucz != null && Master.instance.Wozy.Count < 2 && Master.instance.TempLewelExp > 5)
         {
             Transform WozTemp1 = Resources.Load("Prefab/WozLucz", typeof(Transform)) as Transform;
-            Transform NewWrog = (Transform)PathologicalGames.PoolManager.Pools["P"].Spawn(WozTemp1, new Vector3(WozLucz.position.x, WozLucz.position.y, 0f), WozLucz.rotation);
+            Transform NewWrog = PathologicalGames.PoolManager.Pools["P"].Spawn(WozTemp1, new Vector3(WozLucz.position.x, WozLucz.position.y, 0f), WozLucz.rotation);
             Master.instance.Wozy.Add(NewWrog);
         }
 
@@ -492,7 +492,7 @@ public class Teren : MonoBehaviour
         {
             print("Spamowanie Robaka");
             Transform SpamerRobakTemp1 = Resources.Load("Prefab/Robak_Kont", typeof(Transform)) as Transform;
-            Transform NewWrog = (Transform)PathologicalGames.PoolManager.Pools["P"].Spawn(SpamerRobakTemp1, SpamerRobak.position, Quaternion.identity);
+            Transform NewWrog = PathologicalGames.PoolManager.Pools["P"].Spawn(SpamerRobakTemp1, SpamerRobak.position, Quaternion.identity);
             Master.instance.WrogNaKoniu.Add(NewWrog);
         }
 
@@ -501,7 +501,7 @@ public class Teren : MonoBehaviour
         if (StatekPiracki != null && Master.instance.Wozy.Count < 2 && Master.instance.TempLewelExp > 5)
         {
             Transform StatekPirackiTemp1 = Resources.Load("Prefab/KontStatekPiracki", typeof(Transform)) as Transform;
-            Transform NewWrog = (Transform)PathologicalGames.PoolManager.Pools["P"].Spawn(StatekPirackiTemp1, new Vector3(StatekPiracki.position.x, StatekPiracki.position.y, 0f), StatekPiracki.rotation);
+            Transform NewWrog = PathologicalGames.PoolManager.Pools["P"].Spawn(StatekPirackiTemp1, new Vector3(StatekPiracki.position.x, StatekPiracki.position.y, 0f), StatekPiracki.rotation);
             Master.instance.Wozy.Add(NewWrog);
         }
 
@@ -522,7 +522,7 @@ public class Teren : MonoBehaviour
             int OwcaIlo = Random.Range(1, 5);
             for (int x = 0; x < OwcaIlo; x++)
             {
-                Transform NewWrog = (Transform)PathologicalGames.PoolManager.Pools["P"].Spawn(OwcaTemp1, new Vector3(OwcaSpamer.position.x + Random.Range(-80.34f, 80.45f), OwcaSpamer.position.y, OwcaSpamer.position.z), OwcaSpamer.rotation);
+                Transform NewWrog = PathologicalGames.PoolManager.Pools["P"].Spawn(OwcaTemp1, new Vector3(OwcaSpamer.position.x + Random.Range(-80.34f, 80.45f), OwcaSpamer.position.y, OwcaSpamer.position.z), OwcaSpamer.rotation);
             }
         }
 
