@@ -131,10 +131,10 @@ public class Teren : MonoBehaviour
     void StworzKsiezniczke()
     {
         instance = this;
-        Transform TarnzaTemp = Instantiate(Resources.Load("Prefab/PrincesAnim", typeof(Transform)), PriincesKont.position, Quaternion.identity) as Transform;
-        TarnzaTemp.parent = PriincesKont;
-        TarnzaTemp.localPosition = Vector3.zero;
-        Anim = TarnzaTemp.gameObject.GetComponent<Animator>();
+        Transform Ksiezniczka = Instantiate(Resources.Load("Prefab/PrincesAnim", typeof(Transform)), PriincesKont.position, Quaternion.identity) as Transform;
+        Ksiezniczka.parent = PriincesKont;
+        Ksiezniczka.localPosition = Vector3.zero;
+        Anim = Ksiezniczka.gameObject.GetComponent<Animator>();
         Anim.Play("Stoi", 0);
     }
 
@@ -414,25 +414,25 @@ public class Teren : MonoBehaviour
 
                 if (SpamerPirat1 != null && Master.instance.TempLewelExp >= 3)
                 {
-                    Transform LucznikTemp = Resources.Load("Prefab/Pirat1", typeof(Transform)) as Transform;
+                    Transform PiratTemp = Resources.Load("Prefab/Pirat1", typeof(Transform)) as Transform;
                     yield return new WaitForSeconds(0.1f);
-                    Transform NewWrog = PathologicalGames.PoolManager.Pools["P"].Spawn(LucznikTemp, new Vector3(SpamerPirat1.position.x + Random.Range(-80.34f, 80.45f), SpamerPirat1.position.y, SpamerPirat1.position.z), SpamerPirat1.rotation);
+                    Transform NewWrog = PathologicalGames.PoolManager.Pools["P"].Spawn(PiratTemp, new Vector3(SpamerPirat1.position.x + Random.Range(-80.34f, 80.45f), SpamerPirat1.position.y, SpamerPirat1.position.z), SpamerPirat1.rotation);
                     Master.instance.Wrogowie.Add(NewWrog);
                 }
 
                 if (SpamerPirat2 != null && Master.instance.TempLewelExp >= 3)
                 {
-                    Transform LucznikTemp = Resources.Load("Prefab/Pirat2", typeof(Transform)) as Transform;
+                    Transform PiratTemp = Resources.Load("Prefab/Pirat2", typeof(Transform)) as Transform;
                     yield return new WaitForSeconds(0.1f);
-                    Transform NewWrog = PathologicalGames.PoolManager.Pools["P"].Spawn(LucznikTemp, new Vector3(SpamerPirat2.position.x + Random.Range(-80.34f, 80.45f), SpamerPirat2.position.y, SpamerPirat2.position.z), SpamerPirat2.rotation);
+                    Transform NewWrog = PathologicalGames.PoolManager.Pools["P"].Spawn(PiratTemp, new Vector3(SpamerPirat2.position.x + Random.Range(-80.34f, 80.45f), SpamerPirat2.position.y, SpamerPirat2.position.z), SpamerPirat2.rotation);
                     Master.instance.Wrogowie.Add(NewWrog);
                 }
 
                 if (SpamerPirat3 != null && Master.instance.TempLewelExp >= 3)
                 {
-                    Transform LucznikTemp = Resources.Load("Prefab/Pirat3", typeof(Transform)) as Transform;
+                    Transform PiratTemp = Resources.Load("Prefab/Pirat3", typeof(Transform)) as Transform;
                     yield return new WaitForSeconds(0.1f);
-                    Transform NewWrog = PathologicalGames.PoolManager.Pools["P"].Spawn(LucznikTemp, new Vector3(SpamerPirat3.position.x + Random.Range(-80.34f, 80.45f), SpamerPirat3.position.y, SpamerPirat3.position.z), SpamerPirat3.rotation);
+                    Transform NewWrog = PathologicalGames.PoolManager.Pools["P"].Spawn(PiratTemp, new Vector3(SpamerPirat3.position.x + Random.Range(-80.34f, 80.45f), SpamerPirat3.position.y, SpamerPirat3.position.z), SpamerPirat3.rotation);
                     Master.instance.Wrogowie.Add(NewWrog);
                 }
             }
