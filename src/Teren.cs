@@ -321,8 +321,6 @@ public class Teren : MonoBehaviour
     IEnumerator Spamowanie()
     {
         float JakDaleko = Master.instance.Dystans / 100;
-        int JakDalekoT = (int)JakDaleko;
-        if (JakDalekoT > 5) JakDalekoT = 5;
 
         float JakDalekoTemp = 0;
 
@@ -522,7 +520,7 @@ public class Teren : MonoBehaviour
             int OwcaIlo = Random.Range(1, 5);
             for (int x = 0; x < OwcaIlo; x++)
             {
-                Transform NewWrog = PathologicalGames.PoolManager.Pools["P"].Spawn(OwcaTemp1, new Vector3(OwcaSpamer.position.x + Random.Range(-80.34f, 80.45f), OwcaSpamer.position.y, OwcaSpamer.position.z), OwcaSpamer.rotation);
+                PathologicalGames.PoolManager.Pools["P"].Spawn(OwcaTemp1, new Vector3(OwcaSpamer.position.x + Random.Range(-80.34f, 80.45f), OwcaSpamer.position.y, OwcaSpamer.position.z), OwcaSpamer.rotation);
             }
         }
 
