@@ -465,8 +465,6 @@ public class Car : MonoBehaviour
         hit = true;
         yield return new WaitForEndOfFrame();
         GetComponent<Collider2D>().enabled = false;
-        Vector3 Kier = Poz - trans.position;
-        Kier = Kier.normalized;
         GetComponent<Rigidbody2D>().velocity = new Vector2(Kulka.instance.GetComponent<Rigidbody2D>().velocity.x * 1.5f, 300f);
         SpeedSmoth = Kulka.instance.GetComponent<Rigidbody2D>().velocity.x * 1.5f;
         Liczba = 1.2f;
