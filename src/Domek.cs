@@ -31,18 +31,18 @@ public GameObject DoWylaczenia;
 				AudioManager.instance.Audio3FromString ("explo1",  UnityEngine.Random.Range(0.89f,1.22f), 1f);
 
 
-Transform createru = PoolManager.Pools["P"].Spawn(ObiektyManager.instance.CzDomek, ExploCel.position, Quaternion.identity);
+Transform czesc1 = PoolManager.Pools["P"].Spawn(ObiektyManager.instance.CzDomek, ExploCel.position, Quaternion.identity);
 
-createru.GetComponent<Rigidbody2D>().velocity =Kulka.instance.GetComponent<Rigidbody2D>().velocity*1.5f;
+czesc1.GetComponent<Rigidbody2D>().velocity =Kulka.instance.GetComponent<Rigidbody2D>().velocity*1.5f;
 
-		createru.GetComponent<Rigidbody2D>().angularVelocity= UnityEngine.Random.Range(-300,300);		
+		czesc1.GetComponent<Rigidbody2D>().angularVelocity= UnityEngine.Random.Range(-300,300);		
 
 
 
-		Transform createru2 = PoolManager.Pools["P"].Spawn(ObiektyManager.instance.CzDomek, ExploCel.position, Quaternion.identity);
-		createru2.GetComponent<Rigidbody2D>().velocity =new Vector2(UnityEngine.Random.Range(200,500),300);
+		Transform czesc2 = PoolManager.Pools["P"].Spawn(ObiektyManager.instance.CzDomek, ExploCel.position, Quaternion.identity);
+		czesc2.GetComponent<Rigidbody2D>().velocity =new Vector2(UnityEngine.Random.Range(200,500),300);
 
-		createru2.GetComponent<Rigidbody2D>().angularVelocity= UnityEngine.Random.Range(-300,300);		
+		czesc2.GetComponent<Rigidbody2D>().angularVelocity= UnityEngine.Random.Range(-300,300);		
 
 			
 			DoWylaczenia.gameObject.SetActive(false);
