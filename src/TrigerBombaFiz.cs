@@ -20,9 +20,9 @@ public class TrigerBombaFiz : MonoBehaviour
                 // which biases it upward. For example, an object 100 to the right at the same
                 // height gets direction (0.71, 0.71), which times 170 gives an impulse of about
                 // (120, 120).
-                Vector2 test = new Vector2(other.gameObject.transform.position.x, other.gameObject.transform.position.y) - new Vector2(this.transform.position.x, this.transform.position.y - 100);
-                test = new Vector2(test.normalized.x, test.normalized.y);
-                other.gameObject.GetComponent<Rigidbody2D>().AddForce(test * 170, ForceMode2D.Impulse);
+                Vector2 kierunek = new Vector2(other.gameObject.transform.position.x, other.gameObject.transform.position.y) - new Vector2(this.transform.position.x, this.transform.position.y - 100);
+                kierunek = new Vector2(kierunek.normalized.x, kierunek.normalized.y);
+                other.gameObject.GetComponent<Rigidbody2D>().AddForce(kierunek * 170, ForceMode2D.Impulse);
             }
         }
     }
