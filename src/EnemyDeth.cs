@@ -14,13 +14,13 @@ public class EnemyDeth : MonoBehaviour
 
 	/// <summary>
 	/// Runs on every pool spawn, so all per-life state is reset here. Random.Range with ints
-	/// excludes 3, so lh is 1 or 2.
+	/// excludes 3, so ktoraAnimacja is 1 or 2.
 	/// </summary>
 	private void OnEnable () {
-		int lh = Random.Range (1, 3);
-		if (lh == 1) {
+		int ktoraAnimacja = Random.Range (1, 3);
+		if (ktoraAnimacja == 1) {
 			Anim.Play ("LotDeth");
-		} else if (lh == 2) {
+		} else if (ktoraAnimacja == 2) {
 			Anim.Play ("LotDeth2");
 		}
 		MaxSounds = 5;
