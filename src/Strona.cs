@@ -129,10 +129,10 @@ public class Strona : MonoBehaviour {
 
 
 		// Cards sit 500 units apart. Page 2 slides the strip to x -1000.
-		float Set = -id*500;
+		float pozycjaX = -id*500;
 
 		Go.defaultEaseType = GoEaseType.ElasticOut;
-		Anim = Go.to(transform, 1.5f, new GoTweenConfig().localPosition(new Vector3(Set, 0, 0)));
+		Anim = Go.to(transform, 1.5f, new GoTweenConfig().localPosition(new Vector3(pozycjaX, 0, 0)));
 
 		Go.defaultEaseType = GoEaseType.Linear;
 		// An empty 0.25 s tween acts as a timer. It hides the other cards while the elastic slide
