@@ -134,7 +134,6 @@ public class Woda : MonoBehaviour
     }
 	IEnumerator wWodzie()
 	{
-        bool u = true;
         while (true)
 		{
            
@@ -155,7 +154,7 @@ public class Woda : MonoBehaviour
 
             // Bodies are processed while the zone is visible, and always when it has any spawn
             // points. The non-short-circuit | evaluates every operand.
-            if (Widziana == u | (SpamerArmPirat_ != null && SpamerArmPirat_.Length > 0) | (SamperLucz != null && SamperLucz.Length > 0) | (SamperArm != null && SamperArm.Length > 0))
+            if (Widziana == true | (SpamerArmPirat_ != null && SpamerArmPirat_.Length > 0) | (SamperLucz != null && SamperLucz.Length > 0) | (SamperArm != null && SamperArm.Length > 0))
 			{
                 for (int i = 0; i < ListaRig.Count; i++)
                 {
