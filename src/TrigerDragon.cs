@@ -96,8 +96,7 @@ public class TrigerDragon : MonoBehaviour
                 // Resources on every drop.
                 if (ExtRandom<bool>.Chance(10, 100)&&Master.instance.TempLewelExp>1)
                 {UnityEngine.Object gold = Resources.Load("Prefab/Zloto", typeof (Transform));
-                    Transform gold1 = gold as Transform;
-                    Transform gold2 = PoolManager.Pools["P"].Spawn(gold1, other.transform.position, Quaternion.identity);
+                    PoolManager.Pools["P"].Spawn(gold as Transform, other.transform.position, Quaternion.identity);
                 }
                 Master.instance.ZliczanieDestuction(other.transform.position);
 
@@ -140,10 +139,9 @@ public class TrigerDragon : MonoBehaviour
                             other.gameObject.SetActive(false);
                             Master.instance.PartDymKol = Color.white;
                             PoolManager.Pools["P"].Spawn(ObiektyManager.instance.PartiklePExplo2, other.transform.position, Quaternion.identity);
-                            UnityEngine.Object bom1 = Resources.Load("Prefab/Bomba", typeof (Transform));
-                            Transform bom2 = bom1 as Transform;
+                            UnityEngine.Object bomba = Resources.Load("Prefab/Bomba", typeof (Transform));
                             // The bomb spawns at the dragon's position, not the house's.
-                            PoolManager.Pools["P"].Spawn(bom2, transform.position, Quaternion.identity);
+                            PoolManager.Pools["P"].Spawn(bomba as Transform, transform.position, Quaternion.identity);
                             Camera_T.instance.Shake(0.5f, 5.5f);
                             AudioManager.instance.Audio3FromString("explo2", Random.Range(0.89f, 1.22f), 1);
                             Master.instance.Score(25, other.transform.position);
