@@ -18,20 +18,20 @@ public class Ksiaze : MonoBehaviour
 
 	public void SetHead(int ktoreWlosy, int Kolor)
 	{
-		int num = 0;
-		foreach (tk2dSprite tk2dSprite in this.Wlosy)
+		int indeks = 0;
+		foreach (tk2dSprite wlos in this.Wlosy)
 		{
 			// Exactly one hair sprite stays active. An out-of-range index hides them all.
-			if (num == ktoreWlosy)
+			if (indeks == ktoreWlosy)
 			{
-				tk2dSprite.gameObject.SetActive(true);
-				tk2dSprite.color = this.Kolory[Kolor];
+				wlos.gameObject.SetActive(true);
+				wlos.color = this.Kolory[Kolor];
 			}
 			else
 			{
-				tk2dSprite.gameObject.SetActive(false);
+				wlos.gameObject.SetActive(false);
 			}
-			num++;
+			indeks++;
 		}
 	}
 
@@ -74,10 +74,10 @@ public class Ksiaze : MonoBehaviour
 
 	public void NaLinie()
 	{
-		Transform original = Resources.Load("Prefab/StPart", typeof(Transform)) as Transform;
-		Transform transform = PathologicalGames.PoolManager.Pools["P"].Spawn(original, base.transform.position, Quaternion.identity);
+		Transform prefabCzastek = Resources.Load("Prefab/StPart", typeof(Transform)) as Transform;
+		Transform czastki = PathologicalGames.PoolManager.Pools["P"].Spawn(prefabCzastek, base.transform.position, Quaternion.identity);
 		// The checkpoint effect goes back to the pool after 4 s.
-		PathologicalGames.PoolManager.Pools["P"].Despawn(transform, 4f);
+		PathologicalGames.PoolManager.Pools["P"].Despawn(czastki, 4f);
 		AudioManager.instance.Audio4S(this.DzwiekCheckpont, UnityEngine.Random.Range(0.89f, 1.23f));
 		this.Anim.SetBool("Nurkuj", false);
 		this.Anim.SetBool("Lata", false);
