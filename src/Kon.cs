@@ -124,23 +124,23 @@ public class Kon : MonoBehaviour
 
 	private void GroundCheck2()
 	{
-		Vector3 origin = new Vector3(this.trans.position.x - 3f, this.trans.position.y, 0f);
-		Vector3 origin2 = new Vector3(this.trans.position.x + 3f, this.trans.position.y, 0f);
-		RaycastHit2D raycastHit2D = Physics2D.Raycast(origin, new Vector3(0f, -10f, 0f), 400f, this.PodlozeMAska);
-		RaycastHit2D raycastHit2D2 = Physics2D.Raycast(origin2, new Vector3(0f, -10f, 0f), 400f, this.PodlozeMAska);
+		Vector3 lewyPunkt = new Vector3(this.trans.position.x - 3f, this.trans.position.y, 0f);
+		Vector3 prawyPunkt = new Vector3(this.trans.position.x + 3f, this.trans.position.y, 0f);
+		RaycastHit2D trafienieLewe = Physics2D.Raycast(lewyPunkt, new Vector3(0f, -10f, 0f), 400f, this.PodlozeMAska);
+		RaycastHit2D trafieniePrawe = Physics2D.Raycast(prawyPunkt, new Vector3(0f, -10f, 0f), 400f, this.PodlozeMAska);
 		// Rays are cast 3 units either side of centre, and the tilt follows the line between the
 		// two hits. If either ray misses, tilt and ground state stay unchanged.
-		if (raycastHit2D.collider != null && raycastHit2D2.collider != null)
+		if (trafienieLewe.collider != null && trafieniePrawe.collider != null)
 		{
 			if (!this.NieObracaj)
 			{
-				Vector3 vector = raycastHit2D2.point - raycastHit2D.point;
-				this.Angle1 = Mathf.Atan2(vector.y, vector.x) * 57.29578f;
+				Vector3 odcinek = trafieniePrawe.point - trafienieLewe.point;
+				this.Angle1 = Mathf.Atan2(odcinek.y, odcinek.x) * Mathf.Rad2Deg;
 				this.AngleSmoth1 = Mathf.SmoothDampAngle(this.AngleSmoth1, this.Angle1, ref this.Vel1, this.sppedRotation);
 				this.Rig.rotation = this.AngleSmoth1;
 			}
 			// Grounded means the left ray (x - 3) hit within 5 units.
-			if (raycastHit2D.distance < 5f)
+			if (trafienieLewe.distance < 5f)
 			{
 				if (!this.KonGround)
 				{
