@@ -74,17 +74,16 @@ public class Armia : MonoBehaviour {
 		    iloscZalogiTemp--;
 			// The archer appears at Srodek, is parented to its seat and is then slid into place by
 			// AnimLudkaWejscie.
-			Transform Prziz = PoolManager.Pools["P"].Spawn(LucznikTemp, Srodek.position, Konterey[x].rotation) as Transform;
-			Prziz.transform.parent = Konterey[x];
-			StartCoroutine(AnimLudkaWejscie(x, Prziz.transform));
-			Wrog Wfab = Prziz.GetComponent<Wrog>();
-			WrogSkr[x] = Wfab;
+			Transform Lucznik = PoolManager.Pools["P"].Spawn(LucznikTemp, Srodek.position, Konterey[x].rotation);
+			Lucznik.transform.parent = Konterey[x];
+			StartCoroutine(AnimLudkaWejscie(x, Lucznik.transform));
+			WrogSkr[x] = Lucznik.GetComponent<Wrog>();
 			WrogSkr[x].ArmiaSkr = this;
 			WrogSkr[x].IdArm = x;
 			// Trigger and kinematic, so the archer rides with its seat instead of being pushed by
 			// physics.
-			Prziz.GetComponent<Collider2D>().isTrigger = true;
-			Prziz.GetComponent<Rigidbody2D>().isKinematic = true;
+			Lucznik.GetComponent<Collider2D>().isTrigger = true;
+			Lucznik.GetComponent<Rigidbody2D>().isKinematic = true;
 			WrogSkr[x].WykrSkr.gameObject.SetActive(false);
 		}
 		}
@@ -96,25 +95,25 @@ public class Armia : MonoBehaviour {
 	/// archer is deactivated.
 	/// </summary>
 	IEnumerator AnimLudkaWejscie (int x, Transform Obiekt) {
-		int Liczba = 50;
-		int Liczba2 = 50;
-		float Liczba3 = 0;
+		int Kroki = 50;
+		int Wysokosc = 50;
+		float Przyspieszenie = 0;
 		Obiekt.transform.position = Srodek.position;
 		AudioManager.instance.Audio1FromString("WhipFast", UnityEngine.Random.Range(0.9f, 1.22f), 1f);
-		while(Liczba > 0) {
+		while(Kroki > 0) {
 			if (Obiekt.gameObject.activeSelf) {
-				Obiekt.localPosition = Vector3.Lerp(Obiekt.localPosition, new Vector3(0, Liczba2, 0), (1+Liczba3) * Time.deltaTime);
+				Obiekt.localPosition = Vector3.Lerp(Obiekt.localPosition, new Vector3(0, Wysokosc, 0), (1+Przyspieszenie) * Time.deltaTime);
 			} else {
 				break;
 			}
 			yield return new WaitForFixedUpdate();
-			if (Liczba2 > 0) {
-				Liczba2 -= 3;
+			if (Wysokosc > 0) {
+				Wysokosc -= 3;
 			} else {
-				Liczba2 = 0;
+				Wysokosc = 0;
 			}
-			Liczba--;
-			Liczba3 += 5f;
+			Kroki--;
+			Przyspieszenie += 5f;
 		}
 	}
 	public void Okrzyk () {
