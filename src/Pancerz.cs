@@ -101,12 +101,12 @@ public class Pancerz : MonoBehaviour {
 		//Zalozenei pancerza z włąsciwymi rzeczami
 
 			for ( int i = 0 ; i < PancKont.Count; i++ ) {
-				Transform tempTransform = (Transform)Instantiate(Pancerz, PancKont[i].transform.position ,PancKont[i].transform.rotation);
+				Transform Czesc = Instantiate(Pancerz, PancKont[i].transform.position ,PancKont[i].transform.rotation);
 				// Created at the mount's pose, then parented. The local scale is reset to 1 after
 				// parenting.
-				tempTransform.parent = PancKont[i].transform;
-				tempTransform.transform.localScale = new Vector3(1,1,1);
-				ToCoMam.Add (tempTransform);
+				Czesc.parent = PancKont[i].transform;
+				Czesc.transform.localScale = new Vector3(1,1,1);
+				ToCoMam.Add (Czesc);
 			}
 
 	}
