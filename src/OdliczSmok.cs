@@ -53,14 +53,11 @@ public class OdliczSmok : MonoBehaviour {
 		PoolManager.Pools["P"].Spawn(ObiektyManager.instance.PartDSmal, transform.position, Quaternion.identity );
 		Camera_T.instance.Shake(0.2f, 6);
 		
-		var Kulka_2Obj = Master.instance.SinglePlayer.gameObject;
-		 
-		
 		// Captured before the copy exists, so the old wagons and velocity are read from this
 		// object.
 		Kulka OldKulka = Kulka.instance;
 
-		GameObject newSmok = (GameObject) Instantiate (Kulka_2Obj, Master.instance.Player.position, Kulka.instance.trans.rotation);
+		GameObject newSmok = Instantiate (Master.instance.SinglePlayer.gameObject, Master.instance.Player.position, Kulka.instance.trans.rotation);
 		Camera_T.instance.target = newSmok.transform;
 		Master.instance.Player = newSmok.transform;
 		Master.instance.PlayerSkr = newSmok.gameObject.GetComponent<Kulka>();
