@@ -17,8 +17,7 @@ public class TestSoundContener : MonoBehaviour
         while (true)
         {
             yield return new WaitForSeconds(1);
-            Object KontenerAudioTemp = Resources.Load(Dzwiek1[liczba], typeof(AudioClip));
-            KontenerAudio = KontenerAudioTemp as AudioClip;
+            KontenerAudio = Resources.Load(Dzwiek1[liczba], typeof(AudioClip)) as AudioClip;
             this.GetComponent<AudioSource>().clip = KontenerAudio;
             this.GetComponent<AudioSource>().Play();
 
