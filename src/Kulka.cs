@@ -602,12 +602,9 @@ public class Kulka : MonoBehaviour {
   /// previous segment.
   /// </summary>
   void StworzenieWagonow() {
-    int Var = -1;
-
     for (int i = 0; i < IleWagonow; i++) {
 
-      Var = i;
-      GameObject WagonTemp = (GameObject)GameObject.Instantiate(Wagon[Var], trans.position, Quaternion.identity);
+      GameObject WagonTemp = GameObject.Instantiate(Wagon[i], trans.position, Quaternion.identity);
       KulaOgon KOW = WagonTemp.GetComponent<KulaOgon>();
       KOW.KulkaSkr = this;
       KOW.enabled = true;
@@ -776,11 +773,10 @@ public class Kulka : MonoBehaviour {
       Kier = 1;
     }
 
-    Vector3 Dir = (Vector3)Rig.velocity;
+    Vector3 Dir = Rig.velocity;
 
     var heading = new Vector2(Dir.x, Dir.y);
-    var Pos = heading;
-    float Kat = Mathf.Atan2(Pos.y, Pos.x) * Mathf.Rad2Deg;
+    float Kat = Mathf.Atan2(heading.y, heading.x) * Mathf.Rad2Deg;
     if (Rig.velocity.magnitude > 1) {
       Srodek.eulerAngles = new Vector3(Srodek.eulerAngles.x, Srodek.eulerAngles.y, Kat);
     }
@@ -1317,8 +1313,7 @@ public class Kulka : MonoBehaviour {
   }
 
   public void AddSpeed() {
-    Vector2 HeROcheck = Rig.velocity.normalized;
-    Rig.AddForce(HeROcheck * 70, ForceMode2D.Impulse);
+    Rig.AddForce(Rig.velocity.normalized * 70, ForceMode2D.Impulse);
     if (gameObject.activeSelf)
       StartCoroutine(Hamuj(0.1f));
   }
