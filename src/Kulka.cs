@@ -629,8 +629,8 @@ public class Kulka : MonoBehaviour {
       }
 
       //RannySprite
-      foreach (GameObject GO in KOW.Ranny) {
-        RannySprite.Add(GO);
+      foreach (GameObject Ran in KOW.Ranny) {
+        RannySprite.Add(Ran);
       }
 
       if (KOW.Siodlo) {
