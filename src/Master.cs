@@ -130,10 +130,10 @@ public class Master : MonoBehaviour
 	public int IloscLeweli = 13;
 
     /// <summary>
-    /// Used by KtorySwiat as levels per world, not as a world count.
+    /// Levels per world, used by KtorySwiat.
     /// </summary>
     [HideInInspector]
-    private int IloscSwiatow = 3;
+    private int IloscLeweliWSwiecie = 3;
     [HideInInspector]
     public int IloscTerenow = 4;
 
@@ -1801,10 +1801,10 @@ public class Master : MonoBehaviour
         else if (ktoryLewel >= 10)
         {
             float Temp = ktoryLewel;
-            // IloscSwiatow (3) acts as levels per world here, with a float division truncated
+            // IloscLeweliWSwiecie (3) is the levels per world, with a float division truncated
             // after % 4. Level 10 gives 9/3 = 3, level 12 gives 3.67 → 3, and level 13 gives 4 % 4
             // = 0, so worlds repeat every 12 levels.
-            SwiatR = (int)((Temp - 1) / IloscSwiatow % 4);
+            SwiatR = (int)((Temp - 1) / IloscLeweliWSwiecie % 4);
         }
         return SwiatR;
     }
