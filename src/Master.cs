@@ -1811,12 +1811,12 @@ public class Master : MonoBehaviour
 
     public string KtoryZamek(int ktoryLewel, int korySwiat)
     {
-        string SwiatR = string.Empty;
+        string NazwaZamku = string.Empty;
         // Level 13 maps to index 0 again. The second parameter is not read. ktoryLewel must be 1
         // or more: for 0, C# % returns -1 and the list index throws.
         int Temp = ((ktoryLewel - 1) % 12);
-        SwiatR = ZamkiNazwy[Temp];
-        return SwiatR;
+        NazwaZamku = ZamkiNazwy[Temp];
+        return NazwaZamku;
     }
 
 	public bool StartBoss = false;
@@ -2149,9 +2149,9 @@ public class Master : MonoBehaviour
 	{	//Platki
 		for(int i = 0; i < Platki.Length; i++){
 			
-			Transform NewLasek = PoolManager.Pools["P"].Spawn(Platki[i], new Vector3(Poz.x + Random.Range(-2.3f,2.3f),Poz.y + Random.Range(-2.3f,2.3f), Poz.z), Quaternion.identity);
+			Transform NowyPlatek = PoolManager.Pools["P"].Spawn(Platki[i], new Vector3(Poz.x + Random.Range(-2.3f,2.3f),Poz.y + Random.Range(-2.3f,2.3f), Poz.z), Quaternion.identity);
              
-                NewLasek.GetComponent<Rigidbody2D>().velocity = new Vector2(Random.Range(0,150), Random.Range(-10,220));
+                NowyPlatek.GetComponent<Rigidbody2D>().velocity = new Vector2(Random.Range(0,150), Random.Range(-10,220));
 		
 		}
 	}
@@ -2365,10 +2365,10 @@ public void WyjscieZGry()
 	void StworzRevievBtnAds(int Offsetx){
 		
 
-		GameObject SkreOYZdaj = Resources.Load("Prefab/ReviveBtnForAds", typeof(GameObject)) as GameObject;
+		GameObject PrefabPrzycisku = Resources.Load("Prefab/ReviveBtnForAds", typeof(GameObject)) as GameObject;
 		IleByloOdzyw++;
 		intManagerSkr.TurnOFFBinGame();
-		ReviveBtnAd = Instantiate(SkreOYZdaj) as GameObject;
+		ReviveBtnAd = Instantiate(PrefabPrzycisku) as GameObject;
 		ReviveBtnAdSkr = ReviveBtnAd.GetComponent<ReviveBtn>();
 		ReviveBtnAd.transform.parent = AnchorCenter.transform;
 		ReviveBtnAd.transform.localPosition = new Vector3(Offsetx, (6890), 0);
@@ -2381,10 +2381,10 @@ public void WyjscieZGry()
 	}
 
 	void StworzBtnRevieve(int offsetX){
-		GameObject SkreOYZdaj = Resources.Load("Prefab/ReviveBtn", typeof(GameObject)) as GameObject;
+		GameObject PrefabPrzycisku = Resources.Load("Prefab/ReviveBtn", typeof(GameObject)) as GameObject;
 		IleByloOdzyw++;
 		intManagerSkr.TurnOFFBinGame();
-		ReviveBtn = Instantiate(SkreOYZdaj) as GameObject;
+		ReviveBtn = Instantiate(PrefabPrzycisku) as GameObject;
 		ReviveBtnSkr = ReviveBtn.GetComponent<ReviveBtn>();
 		ReviveBtn.transform.parent = AnchorCenter.transform;
 		ReviveBtn.transform.localPosition = new Vector3(0 + offsetX, (6890), 0);
