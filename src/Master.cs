@@ -247,7 +247,7 @@ public class Master : MonoBehaviour
                 {
                     PauzaWindowTemp = Resources.Load("Prefab/TutWindow", typeof(GameObject)) as GameObject;
                     showTutorial = false;
-                    PauzaWindow = Instantiate(PauzaWindowTemp) as GameObject;
+                    PauzaWindow = Instantiate(PauzaWindowTemp);
                     PauzaWindow.transform.parent = AnchorCenter.transform;
                     PauzaWindow.transform.localScale = new Vector3(1, 1, 1);
                     PauzaWindow.transform.localPosition = new Vector3(0, 0, 0);
@@ -256,7 +256,7 @@ public class Master : MonoBehaviour
                 {
                     AudioListener.pause = true;
                     PauzaWindowTemp = Resources.Load("Prefab/PauzaWindow", typeof(GameObject)) as GameObject;
-                    PauzaWindow = Instantiate(PauzaWindowTemp) as GameObject;
+                    PauzaWindow = Instantiate(PauzaWindowTemp);
                     PauzaWindow.transform.parent = AnchorCenter.transform;
                     PauzaWindow.transform.localScale = new Vector3(1, 1, 1);
                     PauzaWindow.transform.localPosition = new Vector3(0, 0, 0);
@@ -1471,7 +1471,7 @@ public class Master : MonoBehaviour
 
 
         GameObject newPoolP = Resources.Load("Prefab/Pool_P", typeof(GameObject)) as GameObject;
-        PoolP = Instantiate(newPoolP) as GameObject;
+        PoolP = Instantiate(newPoolP);
 
         LosujZestawLatwy();
     }
@@ -1960,7 +1960,7 @@ public class Master : MonoBehaviour
 
 
 
-        GameObject TerenNew = Instantiate(TerenObj, PozKoniec, Quaternion.identity) as GameObject;
+        GameObject TerenNew = Instantiate(TerenObj, PozKoniec, Quaternion.identity);
         Teren Skr = TerenNew.GetComponent<Teren>();
         Skr.Pierwszy = false;
         Skr.WykrBaza.gameObject.SetActive(true);
@@ -1977,7 +1977,7 @@ public class Master : MonoBehaviour
         Teren Skr = TerenObj.GetComponent<Teren>();
         Skr.Pierwszy = false;
         Skr.WykrNL.gameObject.SetActive(true);
-        GameObject TerenNew = Instantiate(TerenObj, PozKoniec, Quaternion.identity) as GameObject;
+        GameObject TerenNew = Instantiate(TerenObj, PozKoniec, Quaternion.identity);
         WczytajNowyZamek = false;
 
 
@@ -2368,7 +2368,7 @@ public void WyjscieZGry()
 		GameObject PrefabPrzycisku = Resources.Load("Prefab/ReviveBtnForAds", typeof(GameObject)) as GameObject;
 		IleByloOdzyw++;
 		intManagerSkr.TurnOFFBinGame();
-		ReviveBtnAd = Instantiate(PrefabPrzycisku) as GameObject;
+		ReviveBtnAd = Instantiate(PrefabPrzycisku);
 		ReviveBtnAdSkr = ReviveBtnAd.GetComponent<ReviveBtn>();
 		ReviveBtnAd.transform.parent = AnchorCenter.transform;
 		ReviveBtnAd.transform.localPosition = new Vector3(Offsetx, (6890), 0);
@@ -2384,7 +2384,7 @@ public void WyjscieZGry()
 		GameObject PrefabPrzycisku = Resources.Load("Prefab/ReviveBtn", typeof(GameObject)) as GameObject;
 		IleByloOdzyw++;
 		intManagerSkr.TurnOFFBinGame();
-		ReviveBtn = Instantiate(PrefabPrzycisku) as GameObject;
+		ReviveBtn = Instantiate(PrefabPrzycisku);
 		ReviveBtnSkr = ReviveBtn.GetComponent<ReviveBtn>();
 		ReviveBtn.transform.parent = AnchorCenter.transform;
 		ReviveBtn.transform.localPosition = new Vector3(0 + offsetX, (6890), 0);
@@ -2574,7 +2574,7 @@ public void WyjscieZGry()
         Debug.Log("Odradzanie1");
 			Camera_T.instance.Shake(0.2f, 6);
 			GameObject Kulka_2Obj = instance.SinglePlayer.gameObject;
-			GameObject newSmok = Instantiate(Kulka_2Obj,Camera_T.instance.target.transform.position, Quaternion.identity) as GameObject;
+			GameObject newSmok = Instantiate(Kulka_2Obj,Camera_T.instance.target.transform.position, Quaternion.identity);
 			Camera_T.instance.target = newSmok.transform;
 			instance.Player = newSmok.transform;
 			instance.PlayerSkr = newSmok.gameObject.GetComponent<Kulka>();
@@ -2612,7 +2612,7 @@ public void WyjscieZGry()
 			PoolManager.Pools["P"].Spawn(BombaFroz, Camera_T.instance.target.transform.position, Quaternion.identity);
 			AudioManager.instance.Audio3FromString("Piorun", 1, 1);
 			GameObject Blyskawica = Resources.Load("Prefab/Blyskawica", typeof(GameObject)) as GameObject;
-			GameObject BlyskObj = Instantiate(Blyskawica, Camera_T.instance.target.transform.position, Quaternion.identity) as GameObject;
+			GameObject BlyskObj = Instantiate(Blyskawica, Camera_T.instance.target.transform.position, Quaternion.identity);
 			BlyskObj.transform.parent = instance.DoSakowania.transform;
 			Destroy (BlyskObj, 6);
         Debug.Log("Odradzanie2");
