@@ -32,14 +32,14 @@ public class Bobma : MonoBehaviour {
   	// Kills the tween from the previous spawn, so its onComplete cannot despawn this reused blast.
   	if (myTween != null)
   	{
-  		(myTween as AbstractGoTween).destroy();
+  		myTween.destroy();
   	}
   	KolorAlfa = 0.05f;
   	// defaultEaseType is global and also applies to tweens created elsewhere afterwards.
   	Go.defaultEaseType = GoEaseType.QuadOut;
   	// Scale grows from 0 to Skala while alpha fades from 0.05 to 0, both over Speed seconds; for
   	// example, with BTime 0.5 the blast despawns after half a second.
-  	myTween = Go.to(transform as Transform, Speed, new GoTweenConfig().scale(new Vector3(Skala, Skala, Skala)).onComplete(c =>
+  	myTween = Go.to(transform, Speed, new GoTweenConfig().scale(new Vector3(Skala, Skala, Skala)).onComplete(c =>
   	{
   		Koniec();
   	}));
@@ -47,10 +47,10 @@ public class Bobma : MonoBehaviour {
 
   	if (myTween2 != null)
   	{
-  		(myTween2 as AbstractGoTween).destroy();
+  		myTween2.destroy();
   	}
   	Go.defaultEaseType = GoEaseType.QuadOut;
-  	myTween2 = Go.to(this as Bobma, Speed, new GoTweenConfig().floatProp("KolorAlfa", 0f));
+  	myTween2 = Go.to(this, Speed, new GoTweenConfig().floatProp("KolorAlfa", 0f));
   }
 
   private void Koniec()
