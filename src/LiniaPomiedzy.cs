@@ -58,19 +58,14 @@ public class LiniaPomiedzy : MonoBehaviour {
 
 	public Vector3 Srodek2Wektorow(float IlePodzielic, Vector3 A, Vector3 B)
 	{
-		Vector3 vRet = (A + B) / IlePodzielic;
-
-		return vRet;
+		return (A + B) / IlePodzielic;
 	}
 
 	public float AnglePomiedzy2(Vector3 A, Vector3 B)
 	{
 		Vector3 v = B - A;
 
-		float Catan = Mathf.Atan2(v.y, v.x) * 57.29578f;
-
-
-		return Catan;
+		return Mathf.Atan2(v.y, v.x) * Mathf.Rad2Deg;
 	}
 
 	public float SkalaOdl(float IlePodzielic, Vector3 A, Vector3 B)
