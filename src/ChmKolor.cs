@@ -13,8 +13,8 @@ public class ChmKolor : MonoBehaviour {
 		// GoKit tweens this property by the name "ColorFill", so renaming it breaks the tween.
 		set{
 			ColorFillT = value;
-			foreach(tk2dSprite a in Sprajty){
-				a.color = value;	
+			foreach(tk2dSprite Sprajt in Sprajty){
+				Sprajt.color = value;	
 			}
 			
 		}
