@@ -106,11 +106,11 @@ public class Store : MonoBehaviour {
 			Tweens = new GoTween[2];
 		}
 		
-		foreach (GoTween Toot in Tweens){
-			if (Toot != null){
-				Toot.destroy();
+		foreach (GoTween Tween in Tweens){
+			if (Tween != null){
+				Tween.destroy();
 			}
-			Go.removeTween(Toot);
+			Go.removeTween(Tween);
 		}
 	}
 
