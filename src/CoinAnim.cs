@@ -19,7 +19,7 @@ public class CoinAnim : MonoBehaviour
 	public float Vel;
 	public float Vel1;
 	public float Vel2;
-	int Liczba;
+	int LiczbaKlatek;
 	void Awake(){
 	trans = transform;
 	}
@@ -47,7 +47,7 @@ public class CoinAnim : MonoBehaviour
 	
 	meta= false;
 	Speed1 = 1;
-	Liczba = 0;
+	LiczbaKlatek = 0;
 	StartPoz = transform.position;
 	}
 	Vector3 VelVecroe3 = Vector3.zero;
@@ -63,16 +63,16 @@ public class CoinAnim : MonoBehaviour
 		Speed2 = Mathf.SmoothDamp(Speed2,Speed1,ref Vel,Speed3);
 		// Counted in frames, so the timing follows the frame rate. From frame 10 it homes: until
 		// frame 20 on a point 500 below the start, then on the player itself.
-		if(Liczba >=10 && !meta){
+		if(LiczbaKlatek >=10 && !meta){
 			meta = true;
 			VelVecroe3 = Vector3.zero;
 			Speed2 = 0.8f;
 			Speed4 = 0.2f;
 		}
-		Liczba++;
+		LiczbaKlatek++;
 		
 		if(meta){
-			if(Liczba < 20){
+			if(LiczbaKlatek < 20){
 				
 				TargetPoz1 = new Vector3(TargetPoz1.x , StartPoz.y - 500,Target.position.z);
 			}
