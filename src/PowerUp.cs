@@ -328,7 +328,7 @@ IEnumerator ZebranyE()
 			// needed after the swap.
 			Kulka OldKulka = Kulka.instance;
 
-			GameObject newSmok = (GameObject) Object.Instantiate (Kulka_2Obj, Master.instance.Player.position, Kulka.instance.trans.rotation);
+			GameObject newSmok = Object.Instantiate (Kulka_2Obj, Master.instance.Player.position, Kulka.instance.trans.rotation);
 
 			// Grows from 0.1 to full size over 0.9 s with a back-ease overshoot.
 			newSmok.transform.localScale = new Vector3(0.1f ,0.1f ,0.1f);
@@ -464,7 +464,7 @@ if (PlayerManager.instance.Life + 1 <= PlayerManager.instance.StartLife) {
 
 			Kulka OldKulka = Kulka.instance;
 
-			GameObject newSmok = (GameObject) Object.Instantiate (Kulka_2Obj, Master.instance.Player.position, Kulka.instance.trans.rotation);
+			GameObject newSmok = Object.Instantiate (Kulka_2Obj, Master.instance.Player.position, Kulka.instance.trans.rotation);
 
 			newSmok.transform.localScale = new Vector3(0.1f ,0.1f ,0.1f);
 
@@ -530,7 +530,7 @@ if (PlayerManager.instance.Life + 1 <= PlayerManager.instance.StartLife) {
 
 			Kulka OldKulka = Kulka.instance;
 
-			GameObject newSmok = (GameObject) Object.Instantiate (Kulka_2Obj, Master.instance.Player.position, Kulka.instance.trans.rotation);
+			GameObject newSmok = Object.Instantiate (Kulka_2Obj, Master.instance.Player.position, Kulka.instance.trans.rotation);
 
 			newSmok.transform.localScale = new Vector3(0.1f ,0.1f ,0.1f);
 
@@ -597,7 +597,7 @@ if (PlayerManager.instance.Life + 1 <= PlayerManager.instance.StartLife) {
 
 			Kulka OldKulka = Kulka.instance;
 
-			GameObject newSmok = (GameObject) Object.Instantiate (Kulka_2Obj, Master.instance.Player.position, Kulka.instance.trans.rotation);
+			GameObject newSmok = Object.Instantiate (Kulka_2Obj, Master.instance.Player.position, Kulka.instance.trans.rotation);
 
 			newSmok.transform.localScale = new Vector3(0.1f ,0.1f ,0.1f);
 
