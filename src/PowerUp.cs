@@ -458,13 +458,13 @@ if (PlayerManager.instance.Life + 1 <= PlayerManager.instance.StartLife) {
 
 			ResourceRequest asyncRes = Resources.LoadAsync("Prefab/Kulka_3", typeof (GameObject));
 			yield return asyncRes;
-			GameObject Kulka_2Obj = asyncRes.asset as GameObject;
+			GameObject Kulka_3Obj = asyncRes.asset as GameObject;
 
 
 
 			Kulka OldKulka = Kulka.instance;
 
-			GameObject newSmok = Object.Instantiate (Kulka_2Obj, Master.instance.Player.position, Kulka.instance.trans.rotation);
+			GameObject newSmok = Object.Instantiate (Kulka_3Obj, Master.instance.Player.position, Kulka.instance.trans.rotation);
 
 			newSmok.transform.localScale = new Vector3(0.1f ,0.1f ,0.1f);
 
@@ -524,13 +524,13 @@ if (PlayerManager.instance.Life + 1 <= PlayerManager.instance.StartLife) {
 
 			ResourceRequest asyncRes = Resources.LoadAsync("Prefab/Kulka_4", typeof (GameObject));
 			yield return asyncRes;
-			GameObject Kulka_2Obj = asyncRes.asset as GameObject;
+			GameObject Kulka_4Obj = asyncRes.asset as GameObject;
 
 
 
 			Kulka OldKulka = Kulka.instance;
 
-			GameObject newSmok = Object.Instantiate (Kulka_2Obj, Master.instance.Player.position, Kulka.instance.trans.rotation);
+			GameObject newSmok = Object.Instantiate (Kulka_4Obj, Master.instance.Player.position, Kulka.instance.trans.rotation);
 
 			newSmok.transform.localScale = new Vector3(0.1f ,0.1f ,0.1f);
 
@@ -591,13 +591,13 @@ if (PlayerManager.instance.Life + 1 <= PlayerManager.instance.StartLife) {
 
 			ResourceRequest asyncRes = Resources.LoadAsync("Prefab/Kulka_5", typeof (GameObject));
 			yield return asyncRes;
-			GameObject Kulka_2Obj = asyncRes.asset as GameObject;
+			GameObject Kulka_5Obj = asyncRes.asset as GameObject;
 
 
 
 			Kulka OldKulka = Kulka.instance;
 
-			GameObject newSmok = Object.Instantiate (Kulka_2Obj, Master.instance.Player.position, Kulka.instance.trans.rotation);
+			GameObject newSmok = Object.Instantiate (Kulka_5Obj, Master.instance.Player.position, Kulka.instance.trans.rotation);
 
 			newSmok.transform.localScale = new Vector3(0.1f ,0.1f ,0.1f);
 
