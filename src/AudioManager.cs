@@ -68,19 +68,19 @@ public class AudioManager : MonoBehaviour
 	   Audio4 = new GameObject[4];
 
 	    for(int i = 0; i < 4; i++) {
-		  Audio1[i] = Instantiate(Prefab) as GameObject;
+		  Audio1[i] = Instantiate(Prefab);
 		  Audio1[i].transform.parent = transform;
 		  Audio1[i].name = "Audio1_"+i;
 
-		  Audio2[i] = Instantiate(Prefab) as GameObject;
+		  Audio2[i] = Instantiate(Prefab);
 		  Audio2[i].transform.parent = transform;
 		  Audio2[i].name = "Audio2_"+i;
 
-		  Audio3[i] = Instantiate(Prefab) as GameObject;
+		  Audio3[i] = Instantiate(Prefab);
 		  Audio3[i].transform.parent = transform;
 		  Audio3[i].name = "Audio3_"+i;
 
-		  Audio4[i] = Instantiate(Prefab) as GameObject;
+		  Audio4[i] = Instantiate(Prefab);
 		  Audio4[i].transform.parent = transform;
 		  Audio4[i].name = "Audio4_"+i;
 		}
