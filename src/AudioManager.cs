@@ -100,19 +100,19 @@ public class AudioManager : MonoBehaviour
 	/// <summary>
 	/// The volume is not set here, so it stays at whatever the last play on that source set.
 	/// </summary>
-	public void Audio1S (AudioClip a, float pichx) {
+	public void Audio1S (AudioClip Dzwiek, float pichx) {
 		if (a1 < 2) {
 			a1++;
 		} else {
 			a1 = 0;
 		}
-		Audio1[a1].GetComponent<AudioSource>().clip = a;
+		Audio1[a1].GetComponent<AudioSource>().clip = Dzwiek;
 		Audio1[a1].GetComponent<AudioSource>().pitch = pichx;
 		Audio1[a1].GetComponent<AudioSource>().Play();
 	}
 
-	public void Audio1FromString (string String, float pichx, float Volume) {
-		StartCoroutine(Audio1FromStringE(String, pichx, Volume));
+	public void Audio1FromString (string Sciezka, float pichx, float Volume) {
+		StartCoroutine(Audio1FromStringE(Sciezka, pichx, Volume));
 	}
 
 	/// <summary>
@@ -120,8 +120,8 @@ public class AudioManager : MonoBehaviour
 	/// asynchronously, so the sound starts at least a frame later, and the source is chosen only
 	/// then.
 	/// </summary>
-	IEnumerator Audio1FromStringE (string String, float pichx, float Volume) {
-		ResourceRequest request = Resources.LoadAsync(String, typeof(AudioClip));
+	IEnumerator Audio1FromStringE (string Sciezka, float pichx, float Volume) {
+		ResourceRequest request = Resources.LoadAsync(Sciezka, typeof(AudioClip));
 		yield return request;
 		// If nothing exists at that path, the asset is null, yet the source still plays and the
 		// load still counts.
@@ -138,24 +138,24 @@ public class AudioManager : MonoBehaviour
 		Licznik++;
 	}
 
-	public void Audio2S (AudioClip a, float pichx, float Volum) {
+	public void Audio2S (AudioClip Dzwiek, float pichx, float Volum) {
 		if (a2 < 2) {
 			a2++;
 		} else {
 			a2 = 0;
 		}
 		Audio2[a2].GetComponent<AudioSource>().volume = Volum;
-		Audio2[a2].GetComponent<AudioSource>().clip = a;
+		Audio2[a2].GetComponent<AudioSource>().clip = Dzwiek;
 		Audio2[a2].GetComponent<AudioSource>().pitch = pichx;
 		Audio2[a2].GetComponent<AudioSource>().Play();
 	}
 
-	public void Audio2FromString (string String, float pichx, float Volume) {
-		StartCoroutine(Audio2FromStringE(String, pichx, Volume));
+	public void Audio2FromString (string Sciezka, float pichx, float Volume) {
+		StartCoroutine(Audio2FromStringE(Sciezka, pichx, Volume));
 	}
 
-	IEnumerator Audio2FromStringE (string String, float pichx, float Volume) {
-		ResourceRequest request = Resources.LoadAsync(String, typeof(AudioClip));
+	IEnumerator Audio2FromStringE (string Sciezka, float pichx, float Volume) {
+		ResourceRequest request = Resources.LoadAsync(Sciezka, typeof(AudioClip));
 		yield return request;
 		AudioClip AudioPlik = request.asset as AudioClip;
 		if (a2 < 2) {
@@ -186,24 +186,24 @@ public class AudioManager : MonoBehaviour
 		Licznik++;
 	}
 
-	public void Audio3S (AudioClip a, float pichx, float Volum) {
+	public void Audio3S (AudioClip Dzwiek, float pichx, float Volum) {
 		if (a3 < 2) {
 			a3++;
 		} else {
 			a3 = 0;
 		}
 		Audio3[a3].GetComponent<AudioSource>().volume = Volum;
-		Audio3[a3].GetComponent<AudioSource>().clip = a;
+		Audio3[a3].GetComponent<AudioSource>().clip = Dzwiek;
 		Audio3[a3].GetComponent<AudioSource>().pitch = pichx;
 		Audio3[a3].GetComponent<AudioSource>().Play();
 	}
 
-	public void Audio3FromString (string String, float pichx, float Volume) {
-		StartCoroutine(Audio3FromStringE(String, pichx, Volume));
+	public void Audio3FromString (string Sciezka, float pichx, float Volume) {
+		StartCoroutine(Audio3FromStringE(Sciezka, pichx, Volume));
 	}
 
-	IEnumerator Audio3FromStringE (string String, float pichx, float Volume) {
-		ResourceRequest request = Resources.LoadAsync(String, typeof(AudioClip));
+	IEnumerator Audio3FromStringE (string Sciezka, float pichx, float Volume) {
+		ResourceRequest request = Resources.LoadAsync(Sciezka, typeof(AudioClip));
 		yield return request;
 		AudioClip AudioPlik = request.asset as AudioClip;
 		if (a3 < 2) {
@@ -218,12 +218,12 @@ public class AudioManager : MonoBehaviour
 		Licznik++;
 	}
 
-	public void Audio4FromString (string String, float pichx, float Volume) {
-		StartCoroutine(Audio4FromStringE(String, pichx, Volume));
+	public void Audio4FromString (string Sciezka, float pichx, float Volume) {
+		StartCoroutine(Audio4FromStringE(Sciezka, pichx, Volume));
 	}
 
-	IEnumerator Audio4FromStringE (string String, float pichx, float Volume) {
-		ResourceRequest request = Resources.LoadAsync(String, typeof(AudioClip));
+	IEnumerator Audio4FromStringE (string Sciezka, float pichx, float Volume) {
+		ResourceRequest request = Resources.LoadAsync(Sciezka, typeof(AudioClip));
 		yield return request;
 		AudioClip AudioPlik = request.asset as AudioClip;
 		if (a4 < 2) {
@@ -238,18 +238,18 @@ public class AudioManager : MonoBehaviour
 		Licznik++;
 	}
 
-	public void Audio4S (AudioClip a, float pichx) {
+	public void Audio4S (AudioClip Dzwiek, float pichx) {
 		if (a4 < 2) {
 			a4++;
 		} else {
 			a4 = 0;
 		}
-		Audio4[a4].GetComponent<AudioSource>().clip = a;
+		Audio4[a4].GetComponent<AudioSource>().clip = Dzwiek;
 		Audio4[a4].GetComponent<AudioSource>().pitch = pichx;
 		Audio4[a4].GetComponent<AudioSource>().Play();
 	}
 
-	public void Audio4S_3D (AudioClip a, float pichx, Vector3 poz) {
+	public void Audio4S_3D (AudioClip Dzwiek, float pichx, Vector3 poz) {
 		if (a4 < 2) {
 			a4++;
 		} else {
@@ -257,7 +257,7 @@ public class AudioManager : MonoBehaviour
 		}
 		// The source keeps this position for later plays on channel 4.
 		Audio4[a4].transform.position = poz;
-		Audio4[a4].GetComponent<AudioSource>().clip = a;
+		Audio4[a4].GetComponent<AudioSource>().clip = Dzwiek;
 		Audio4[a4].GetComponent<AudioSource>().pitch = pichx;
 		Audio4[a4].GetComponent<AudioSource>().Play();
 	}
@@ -269,7 +269,7 @@ public class AudioManager : MonoBehaviour
 	/// </summary>
 	public void AudioRandom (AudioClip clip1, AudioClip clip2, AudioClip clip3, int ktoreZrodlo, float Volum) {
 		int Radnomowy = UnityEngine.Random.Range(0,3);
-		float F = UnityEngine.Random.Range(0.832f,1.111f);
+		float LosowyTon = UnityEngine.Random.Range(0.832f,1.111f);
 		if (ktoreZrodlo == 1) {
 			if (Radnomowy == 0) {
 				if (a1 < 2) {
@@ -278,7 +278,7 @@ public class AudioManager : MonoBehaviour
 					a1 = 0;
 				}
 				Audio1[a1].GetComponent<AudioSource>().clip = clip1;
-				Audio1[a1].GetComponent<AudioSource>().pitch = F;
+				Audio1[a1].GetComponent<AudioSource>().pitch = LosowyTon;
 				Audio1[a1].GetComponent<AudioSource>().volume = Volum;
 				Audio1[a1].GetComponent<AudioSource>().Play();
 			} else if (Radnomowy == 1) {
@@ -288,7 +288,7 @@ public class AudioManager : MonoBehaviour
 					a1 = 0;
 				}
 				Audio1[a1].GetComponent<AudioSource>().clip = clip2;
-				Audio1[a1].GetComponent<AudioSource>().pitch = F;
+				Audio1[a1].GetComponent<AudioSource>().pitch = LosowyTon;
 				Audio1[a1].GetComponent<AudioSource>().volume = Volum;
 				Audio1[a1].GetComponent<AudioSource>().Play();
 			} else if (Radnomowy == 2) {
@@ -298,7 +298,7 @@ public class AudioManager : MonoBehaviour
 					a1 = 0;
 				}
 				Audio1[a1].GetComponent<AudioSource>().clip = clip3;
-				Audio1[a1].GetComponent<AudioSource>().pitch = F;
+				Audio1[a1].GetComponent<AudioSource>().pitch = LosowyTon;
 				Audio1[a1].GetComponent<AudioSource>().volume = Volum;
 				Audio1[a1].GetComponent<AudioSource>().Play();
 			}
@@ -310,7 +310,7 @@ public class AudioManager : MonoBehaviour
 					a2 = 0;
 				}
 				Audio2[a2].GetComponent<AudioSource>().clip = clip1;
-				Audio2[a2].GetComponent<AudioSource>().pitch = F;
+				Audio2[a2].GetComponent<AudioSource>().pitch = LosowyTon;
 				Audio2[a2].GetComponent<AudioSource>().volume = Volum;
 				Audio2[a2].GetComponent<AudioSource>().Play();
 			} else if (Radnomowy == 1) {
@@ -320,7 +320,7 @@ public class AudioManager : MonoBehaviour
 					a2 = 0;
 				}
 				Audio2[a2].GetComponent<AudioSource>().clip = clip2;
-				Audio2[a2].GetComponent<AudioSource>().pitch = F;
+				Audio2[a2].GetComponent<AudioSource>().pitch = LosowyTon;
 				Audio2[a2].GetComponent<AudioSource>().volume = Volum;
 				Audio2[a2].GetComponent<AudioSource>().Play();
 			} else if (Radnomowy == 2) {
@@ -330,7 +330,7 @@ public class AudioManager : MonoBehaviour
 					a2 = 0;
 				}
 				Audio2[a2].GetComponent<AudioSource>().clip = clip3;
-				Audio2[a2].GetComponent<AudioSource>().pitch = F;
+				Audio2[a2].GetComponent<AudioSource>().pitch = LosowyTon;
 				Audio2[a2].GetComponent<AudioSource>().volume = Volum;
 				Audio2[a2].GetComponent<AudioSource>().Play();
 			}
@@ -342,7 +342,7 @@ public class AudioManager : MonoBehaviour
 					a3 = 0;
 				}
 				Audio3[a3].GetComponent<AudioSource>().clip = clip1;
-				Audio3[a3].GetComponent<AudioSource>().pitch = F;
+				Audio3[a3].GetComponent<AudioSource>().pitch = LosowyTon;
 				Audio3[a3].GetComponent<AudioSource>().volume = Volum;
 				Audio3[a3].GetComponent<AudioSource>().Play();
 			} else if (Radnomowy == 1) {
@@ -352,7 +352,7 @@ public class AudioManager : MonoBehaviour
 					a3 = 0;
 				}
 				Audio3[a3].GetComponent<AudioSource>().clip = clip2;
-				Audio3[a3].GetComponent<AudioSource>().pitch = F;
+				Audio3[a3].GetComponent<AudioSource>().pitch = LosowyTon;
 				Audio3[a3].GetComponent<AudioSource>().volume = Volum;
 				Audio3[a3].GetComponent<AudioSource>().Play();
 			} else if (Radnomowy == 2) {
@@ -362,7 +362,7 @@ public class AudioManager : MonoBehaviour
 					a3 = 0;
 				}
 				Audio3[a3].GetComponent<AudioSource>().clip = clip3;
-				Audio3[a3].GetComponent<AudioSource>().pitch = F;
+				Audio3[a3].GetComponent<AudioSource>().pitch = LosowyTon;
 				Audio3[a3].GetComponent<AudioSource>().volume = Volum;
 				Audio3[a3].GetComponent<AudioSource>().Play();
 			}
