@@ -1977,7 +1977,7 @@ public class Master : MonoBehaviour
         Teren Skr = TerenObj.GetComponent<Teren>();
         Skr.Pierwszy = false;
         Skr.WykrNL.gameObject.SetActive(true);
-        GameObject TerenNew = Instantiate(TerenObj, PozKoniec, Quaternion.identity);
+        Instantiate(TerenObj, PozKoniec, Quaternion.identity);
         WczytajNowyZamek = false;
 
 
@@ -2273,7 +2273,6 @@ public class Master : MonoBehaviour
             if (Player != null)
             {
 				NewVel = Kulka.instance.Rig.velocity.x;
-                float VelAv = (NewVel + OldVel) / 2;
 				int Pkt = (int)Dystans;
 
                 // Integer division: Dystans 4000 gives 500. After the value reaches 500 it is no
@@ -2595,7 +2594,7 @@ public void WyjscieZGry()
 			PoolManager.Pools["P"].Spawn(ObiektyManager.instance.BombaNuke,Camera_T.instance.target.transform.position, Quaternion.identity);
 			Camera_T.instance.Hit(1.1f, 0, -70);
 			instance.SizePlamka = 70;
-			Transform Plam = PoolManager.Pools["P"].Spawn(ObiektyManager.instance.Plamka,
+			PoolManager.Pools["P"].Spawn(ObiektyManager.instance.Plamka,
 				new Vector3(Camera_T.instance.target.transform.position.x, Camera_T.instance.target.transform.position.y, -20),
 					Quaternion.identity);
 
