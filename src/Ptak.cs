@@ -277,7 +277,7 @@ public class Ptak : MonoBehaviour
 		Master.instance.Score(5, transform.position);
 		PoolManager.Pools["P"].Spawn (ObiektyManager.instance.ExploSpalony, transform.position, Quaternion.identity);
 
-		Transform RyHud = PoolManager.Pools["P"].Spawn(ObiektyManager.instance.RycerzDeth, Lufa.position, Quaternion.identity);
+		PoolManager.Pools["P"].Spawn(ObiektyManager.instance.RycerzDeth, Lufa.position, Quaternion.identity);
 
 		Master.instance.ZliczanieKombo(trans.position);
 		
