@@ -187,8 +187,6 @@ public class Car_ : MonoBehaviour
 		KonSkr.Stop = true;
 		yield return new WaitForEndOfFrame();
 		GetComponent<Collider2D>().enabled = false;
-		Vector3 Kier = Poz - KonSkr.trans.position;
-		Kier = -Kier.normalized;
 		// With OldVel 100 and Moc 2, x becomes 220 and y rises by 20.
 		KonSkr.Rig.velocity =  new Vector2 (Master.instance.OldVel*2 + Moc*10, KonSkr.Rig.velocity.y  + Moc*10) ; 
 		
