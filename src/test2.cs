@@ -14,7 +14,6 @@ public class test2 : MonoBehaviour
 
     void Update()
     {
-        float test1 = Mathf.Lerp(0, 100, skala);
     }
         
     /// <summary>
