@@ -335,8 +335,8 @@ IEnumerator ZebranyE()
 
 			
 
-			// Global default; later Go tweens without their own ease type also get BackEaseOut.
-			Go.defaultEaseType = GoEaseType.BackEaseOut;
+			// Global default; later Go tweens without their own ease type also get BackOut.
+			Go.defaultEaseType = GoEaseType.BackOut;
 
 			Go.to(newSmok.transform, 0.9f, new GoTweenConfig().scale(new Vector3(1,1,1)));
 
@@ -470,7 +470,7 @@ if (PlayerManager.instance.Life + 1 <= PlayerManager.instance.StartLife) {
 
 			
 
-			Go.defaultEaseType = GoEaseType.BackEaseOut;
+			Go.defaultEaseType = GoEaseType.BackOut;
 
 			Go.to(newSmok.transform, 0.9f, new GoTweenConfig().scale(new Vector3(1,1,1)));
 
@@ -536,7 +536,7 @@ if (PlayerManager.instance.Life + 1 <= PlayerManager.instance.StartLife) {
 
 			
 
-			Go.defaultEaseType = GoEaseType.BackEaseOut;
+			Go.defaultEaseType = GoEaseType.BackOut;
 
 			Go.to(newSmok.transform, 0.9f, new GoTweenConfig().scale(new Vector3(1,1,1)));
 
@@ -603,7 +603,7 @@ if (PlayerManager.instance.Life + 1 <= PlayerManager.instance.StartLife) {
 
 			
 
-			Go.defaultEaseType = GoEaseType.BackEaseOut;
+			Go.defaultEaseType = GoEaseType.BackOut;
 
 			Go.to(newSmok.transform, 0.9f, new GoTweenConfig().scale(new Vector3(1,1,1)));
 

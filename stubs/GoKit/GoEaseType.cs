@@ -11,7 +11,7 @@ public enum GoEaseType
     QuartOut,
     QuartInOut,
     BackIn,
-    BackEaseOut,
+    BackOut,
     ElasticOut,
     ElasticPunch
 }
@@ -49,7 +49,7 @@ internal static class GoEasing
                 return 1f - 8f * Pow4(1f - t);
             case GoEaseType.BackIn:
                 return t * t * ((BackOvershoot + 1f) * t - BackOvershoot);
-            case GoEaseType.BackEaseOut:
+            case GoEaseType.BackOut:
             {
                 float u = t - 1f;
                 return u * u * ((BackOvershoot + 1f) * u + BackOvershoot) + 1f;
