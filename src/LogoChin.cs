@@ -33,7 +33,7 @@ public class LogoChin : MonoBehaviour {
 				// The old copy is destroyed first, so at most one prefab logo is a child.
 				KasujStart ();
 				GameObject wczytanie = Resources.Load ("Prefab/LogoT_P", typeof(GameObject)) as GameObject;
-				ZespaLogo = Instantiate (wczytanie, transform.position, transform.rotation) as GameObject;
+				ZespaLogo = Instantiate (wczytanie, transform.position, transform.rotation);
 
 				ZespaLogo.transform.parent = transform;
 				GetComponent<Renderer> ().enabled = false;
@@ -43,7 +43,7 @@ public class LogoChin : MonoBehaviour {
 				KasujStart ();
 
 				GameObject wczytanie = Resources.Load ("Prefab/LogoS_P", typeof(GameObject)) as GameObject;
-				ZespaLogo = Instantiate (wczytanie , transform.position, transform.rotation) as GameObject;
+				ZespaLogo = Instantiate (wczytanie , transform.position, transform.rotation);
 
 				ZespaLogo.transform.parent = transform;
 				GetComponent<Renderer> ().enabled = false;

@@ -156,7 +156,7 @@ public class Wlucznia : MonoBehaviour {
                     // (3.4, 1.7) becomes (2, 1).
                     if (!Butelka && !Kulka.instance.Rozwalacz)
                     {
-                        Transform WluczniaAnimStick = Instantiate(WluczniaAnim, trans.position, trans.rotation) as Transform;
+                        Transform WluczniaAnimStick = Instantiate(WluczniaAnim, trans.position, trans.rotation);
                         WluczniaAnimStick.parent = other.gameObject.transform;
                         WluczniaAnimStick.transform.localPosition = new Vector3(WluczniaAnimStick.transform.localPosition.x / 1.7f, WluczniaAnimStick.transform.localPosition.y / 1.7f, WluczniaAnimStick.transform.localPosition.z);
                     }
