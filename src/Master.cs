@@ -369,7 +369,7 @@ public class Master : MonoBehaviour
 
     [Header("Lista Lewell Latwe")]
     public List<string> WylosowaneLatwe;
-	//Œwiat pierwszy
+	//Świat pierwszy
     public string[] World0_Zamek;
     public string[] World1_Zamek;
     public string[] World2_Zamek;
@@ -424,7 +424,7 @@ public class Master : MonoBehaviour
 
 
 
-	//ŒWIAT DRUGI
+	//ŚWIAT DRUGI
     [Header("World_1_Latwe")]
     //0 Unlock Zestaw 1
     public int Unlock_World_1_Latwe_Zestaw = 0;
@@ -456,7 +456,7 @@ public class Master : MonoBehaviour
 
 
 
-	//ŒWIAT TRZECI
+	//ŚWIAT TRZECI
     [Header("World_2_Latwe")]
     //0 Unlock Zestaw 1
     public int Unlock_World_2_Latwe_Zestaw = 0;
@@ -489,7 +489,7 @@ public class Master : MonoBehaviour
 	public string[] World_2_Boss_Zestaw_2;	
 
 
-	//ŒWIAT CZWARTY
+	//ŚWIAT CZWARTY
     [Header("World_3_Latwe")]
     //0 Unlock Zestaw 1
     public int Unlock_World_3_Latwe_Zestaw = 0;
@@ -508,7 +508,7 @@ public class Master : MonoBehaviour
 	string[] World_3_Trudne_Zestaw_2;
 	List<string[]> World_3_Trudne;
 
-    [Header("World_2_Spadki")]
+    [Header("World_3_Spadki")]
     public string[] World_3_Spadki;
 
 	//MegaBoss
