@@ -260,7 +260,7 @@ public class End : MonoBehaviour
 		}
 		set { 
 			if (DystansCountT != value) {
-				PrelDyst = ((float)value - TempDystPokonany) / ((float)PlayerManager.instance.JakiDystansSetup ((int)LevelExpTemp));
+				PrelDyst = (value - TempDystPokonany) / PlayerManager.instance.JakiDystansSetup ((int)LevelExpTemp);
 				DystanceLabel.text = value.ToString();
 				// Both effects pause TwenDyst before their first yield, and the level-up also
 				// moves IleZdoytLew on, so each effect starts once per threshold.
@@ -426,7 +426,7 @@ public class End : MonoBehaviour
 		}
 
 		// One second per 100 units. Example: 1500 gives 15 s.
-		float Czas = (float)PlayerManager.instance.Distance / 100f;
+		float Czas = PlayerManager.instance.Distance / 100f;
 		Go.defaultEaseType = GoEaseType.Linear;
 		if (PlayerManager.instance.Distance > 0) {
 			NaliczanieObj.GetComponent<AudioSource> ().Play ();
@@ -476,7 +476,7 @@ public class End : MonoBehaviour
 			if (CoinCountT != value) {
 				// Pitch rises from 0.9 to 1.4 over the count. Example: 150 of 300 coins gives
 				// 1.15.
-				float Pitch = 0.9f + ((float)value / (float)PlayerManager.instance.CoinCollected) / 2;
+				float Pitch = 0.9f + ((float)value / PlayerManager.instance.CoinCollected) / 2;
 				CoinLabel.gameObject.GetComponent<AudioSource> ().pitch = Pitch;
 
 				CoinLabel.text = value.ToString ();
@@ -492,7 +492,7 @@ public class End : MonoBehaviour
 		CoinCount = 0;
 		CoinLabel.text = "0";
 		// Two hundred coins per second. Example: 300 coins give 1.5 s.
-		float Czas = (float)PlayerManager.instance.CoinCollected / 200f;
+		float Czas = PlayerManager.instance.CoinCollected / 200f;
 		if (PlayerManager.instance.CoinCollected > 0) {
 			CoinLabel.gameObject.GetComponent<AudioSource> ().Play ();
 
