@@ -200,8 +200,6 @@ public class StatekCar : MonoBehaviour
 	IEnumerator DostalE(Vector3 Poz, int Moc) {
 		Dostalem = true;
 		yield return new WaitForEndOfFrame();
-		Vector3 Kier = Poz - trans.position;
-		Kier = -1 * Kier.normalized;
 		// Knockback from Master.OldVel plus damage. Moc 4 adds 8 horizontally and 40 upward.
 		Rig.velocity = new Vector2( Master.instance.OldVel*2 + Moc*2, Rig.velocity.y + Moc*10);
 		yield return new WaitForSeconds(0.8f);
