@@ -1811,12 +1811,10 @@ public class Master : MonoBehaviour
 
     public string KtoryZamek(int ktoryLewel, int korySwiat)
     {
-        string NazwaZamku = string.Empty;
         // Level 13 maps to index 0 again. The second parameter is not read. ktoryLewel must be 1
         // or more: for 0, C# % returns -1 and the list index throws.
         int Temp = ((ktoryLewel - 1) % 12);
-        NazwaZamku = ZamkiNazwy[Temp];
-        return NazwaZamku;
+        return ZamkiNazwy[Temp];
     }
 
 	public bool StartBoss = false;
