@@ -288,13 +288,13 @@ IEnumerator ZebranyE()
 		Master.instance.SlowMotion(0.3f, 0.1f, 0.01f, 0.6f);
 
 
-		Transform BombbbTR = Resources.Load("Prefab/BombaFroz",(typeof(Transform))) as Transform;
+		Transform BombaFroz = Resources.Load("Prefab/BombaFroz",(typeof(Transform))) as Transform;
 
 		// Set on Master before the bomb spawns, so they are in place when it is enabled.
 		Master.instance.BTime=1.0f;
 		 Master.instance.BSkala=600;
 
-		PoolManager.Pools["P"].Spawn(BombbbTR, trans.position, Quaternion.identity);
+		PoolManager.Pools["P"].Spawn(BombaFroz, trans.position, Quaternion.identity);
 
 
 		PoolManager.Pools["P"].Spawn(ObiektyManager.instance.PartDym, trans.position, Quaternion.identity);
@@ -425,7 +425,7 @@ if (PlayerManager.instance.Life + 1 <= PlayerManager.instance.StartLife) {
 
 		yield return request2;
 		
-		Transform Bombbb = request2.asset as Transform;
+		Transform BombaGold = request2.asset as Transform;
 
 		Master.instance.SlowMotion(0.25f, 0.1f, 0.01f, 0.25f);
 
@@ -434,7 +434,7 @@ if (PlayerManager.instance.Life + 1 <= PlayerManager.instance.StartLife) {
 		Master.instance.BTime=1.2f;
 		 Master.instance.BSkala=800;
 
-		PoolManager.Pools["P"].Spawn(Bombbb, trans.position, Quaternion.identity);
+		PoolManager.Pools["P"].Spawn(BombaGold, trans.position, Quaternion.identity);
 
 
 		PoolManager.Pools["P"].Spawn(ObiektyManager.instance.PartDym, trans.position, Quaternion.identity);
