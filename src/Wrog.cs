@@ -768,9 +768,9 @@ public class Wrog : MonoBehaviour
 		
 		Transform Obj = PoolManager.Pools["P"].Spawn(Nabuj, WluczniaKont.position, WluczniaKont.rotation);
 		
-		float glosnosc = 100/ObiektyManager.instance.OdlegloscOdP(trans.position);
-		glosnosc=glosnosc>1f?1f:glosnosc;
-		AudioManager.instance.Audio1FromString(DzwiekStrzalu, Random.Range(0.87f, 1.34f), glosnosc);
+		float Volumeee = 100/ObiektyManager.instance.OdlegloscOdP(trans.position);
+		Volumeee=Volumeee>1f?1f:Volumeee;
+		AudioManager.instance.Audio1FromString(DzwiekStrzalu, Random.Range(0.87f, 1.34f), Volumeee);
 		
 		// The x sign follows the facing. The held weapon is hidden until the next OnEnable.
 		Obj.GetComponent<Rigidbody2D>().velocity = new Vector2(Kierunek*NabujForceX, NabujForceY);
@@ -790,9 +790,9 @@ public class Wrog : MonoBehaviour
 	public void AtakLucznik() {
 		Transform Obj = PoolManager.Pools["P"].Spawn(Nabuj, WluczniaKont.position, WluczniaKont.rotation);
 		
-		float glosnosc = 100/ObiektyManager.instance.OdlegloscOdP(trans.position);
-		glosnosc=glosnosc>1f?1f:glosnosc;
-		AudioManager.instance.Audio1FromString(DzwiekStrzalu, Random.Range(0.87f, 1.34f), glosnosc);
+		float Volumeee = 100/ObiektyManager.instance.OdlegloscOdP(trans.position);
+		Volumeee=Volumeee>1f?1f:Volumeee;
+		AudioManager.instance.Audio1FromString(DzwiekStrzalu, Random.Range(0.87f, 1.34f), Volumeee);
 		
 		// Adds half the distance to x, so farther targets get faster shots: 400 away adds 200. Y
 		// is fixed at 280, not NabujForceY.
@@ -809,8 +809,8 @@ public class Wrog : MonoBehaviour
 	}
 	
 	public void Okrzyk() {
-		float glosnosc = 100/ObiektyManager.instance.OdlegloscOdP(trans.position);
-		glosnosc=glosnosc>1f?1f:glosnosc;
-		AudioManager.instance.Audio3FromString(ChargeA[Random.Range(0, ChargeA.Length)], Random.Range(0.89f, 1.12f), glosnosc);
+		float Volumeee = 100/ObiektyManager.instance.OdlegloscOdP(trans.position);
+		Volumeee=Volumeee>1f?1f:Volumeee;
+		AudioManager.instance.Audio3FromString(ChargeA[Random.Range(0, ChargeA.Length)], Random.Range(0.89f, 1.12f), Volumeee);
 	}
 }
